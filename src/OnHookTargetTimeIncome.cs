@@ -1,0 +1,196 @@
+using UnityEngine;
+using System;
+using UnityEngine.UI;
+
+/// <summary>
+/// Timed income reward: pays targetTime seconds of income, then starts a cooldown that can be
+/// skipped.
+/// </summary>
+public class OnHookTargetTimeIncome : MonoBehaviour
+{
+
+    public OnHookController m_OnHookController;
+    public Button btnLingQu;
+    public Button btnSpeedUp;
+    public Text txTitle;
+    /// <summary>
+    /// 领取冷却剩余秒数
+    /// </summary>
+    float timeSurplus;
+    public Text txTargetTimeIncomeSurplus;
+    /// <summary>
+    /// The reward is 3600 s of income, and the cooldown after claiming is 900 s.
+    /// </summary>
+    float targetTime = 3600;
+    float coldTime = 900;
+
+    public float TimeSurplus
+    {
+        get
+        {
+            return timeSurplus;
+        }
+        set
+        {
+            timeSurplus = value;
+            if (timeSurplus <= 0)
+            {
+                timeSurplus = 0;
+            }
+        }
+    }
+    public void ShowTab()
+    {
+        ADManager._instance.PerLoadAD(ADType.HookTimeIncomeAD);
+        GameSoundController._instance.PlayOnClickButtonSound();
+        SetUI();
+        UpdateUI();
+        this.gameObject.SetActive(true);
+        
+    }
+
+    public void UpdateUI()
+    {
+        string str = string.Format(LanguageController.GetText("tx_code_onHookColdSurplus"), TimeTool.TranslateTimeFormat(TimeSurplus));
+        txTargetTimeIncomeSurplus.text = str;
+    }
+
+    /// <summary>
+    /// 进入该界面的时候设置UI，该界面秒表显示倒计时
+    /// 领取按钮默认是关闭的，当倒计时为0的时候开启
+    /// 加速按钮默认是关闭的，倒计时未结束且加速次数少于2次时开启
+    /// </summary>
+    public void SetUI()
+    {
+        btnLingQu.gameObject.SetActive(false);
+        btnSpeedUp.gameObject.SetActive(false);
+        string strCode = string.Empty;
+        // The claim button is only shown once the cooldown is at zero; speed-up is only offered
+        // while fewer than two speed-ups have been used.
+        if (TimeSurplus == 0)
+        {
+            txTargetTimeIncomeSurplus.gameObject.SetActive(false);
+            strCode = "tx_code_onHookGetTargetTimeIncome";
+            btnLingQu.gameObject.SetActive(true);
+        }
+        else
+        {
+            txTargetTimeIncomeSurplus.gameObject.SetActive(true);
+            LocalSelfJsonData PlayerData = PlayerPrfsTools.PlayData;
+            if (PlayerData.OnHookSpeedUpTime >= 2)
+            {
+                strCode = "tx_code_onHookNoSpeedUp";
+            }
+            else
+            {
+                strCode = "tx_code_onHookTargetTimeIncomeNotCold";
+                btnSpeedUp.gameObject.SetActive(true);
+            }
+        }
+        string str = string.Format(LanguageController.GetText(strCode));
+        txTitle.text = str;
+    }
+
+    public void GetDefaultMinutesIncome()
+    {
+        double money = CalIncome(targetTime);
+        double tDouble = 0d;
+
+        double tIncome = m_OnHookController.curCheckPoint.saveData.income;
+        double tAllIncome = m_OnHookController.curCheckPoint.saveData.AllIncome;
+        // A zero total means no item is both unlocked and has a manager, so nothing is paid and no
+        // cooldown starts.
+        if (money == 0d)
+        {
+            string str = string.Format(LanguageController.GetText("tx_code_onHookNeedManager"));
+            MainHintController._instance.ShowMainOtherHint(str, false);
+            MainHintController._instance.ShowHintText();
+            this.gameObject.SetActive(false);
+        }
+        else {
+            try {
+                tDouble = tIncome + money;
+                m_OnHookController.curCheckPoint.saveData.income = tDouble;
+            }
+            catch { Debug.Log("获得默认目标分钟时间收益，求营收累计值（参与消耗）超出了c# double类型可计算的范围"); }
+
+            try {
+                tDouble = tAllIncome + money;
+                m_OnHookController.curCheckPoint.saveData.AllIncome = tDouble;
+            }
+            catch { Debug.Log("获得默认目标分钟时间收益，求营收累计值总值（不参与消耗）超出了c# double类型可计算的范围"); }
+            LocalSelfJsonData PlayerData = PlayerPrfsTools.PlayData;
+            // Cooldown starts only on a successful claim and is saved with the player data.
+            TimeSurplus = coldTime;
+            PlayerData.onHookADIncomeTimeSurplus = this.TimeSurplus;
+            PlayerPrfsTools.Instance.WriteOnHookCheckPointData(PlayerData);
+
+            string str = string.Format(LanguageController.GetText("tx_ui_onHookGetIncome"), MoneyFormat.Default(money));
+            MainHintController._instance.ShowMainOtherHint(str, true);
+            MainHintController._instance.ShowHintText();
+            this.gameObject.SetActive(false);
+        }
+    }
+
+    /// <summary>
+    /// 计算获得指定时间收益
+    /// </summary>
+    /// <param name="pTime">单位 秒</param>
+    /// <returns></returns>
+    public double CalIncome(float pTime)
+    {
+        double tTotle = 0d;
+        // Bonus multipliers are recalculated first so the payout uses the current bonus state.
+        this.m_OnHookController.CalExAddition();
+        foreach (OnHookItem item in this.m_OnHookController.curCheckPoint.listItems)
+        {
+            if (item.saveData.tag_unlock && item.saveData.tag_hasManager)
+            {
+                try {
+                    tTotle += CalItemIncome(item, pTime);
+                }
+                catch
+                {
+                    Debug.Log("计算指定时间收益时，计算总值超出double界限");
+                }
+            }
+
+        }
+        return tTotle;
+    }
+
+
+    /// <summary>
+    /// 计算获得指定时间辅助利益收益
+    /// </summary>
+    /// <param name="pTime"></param>
+    /// <returns></returns>
+    public double CalItemIncome(OnHookItem pItem, float pTime)
+    {
+        double tTotle = 0;
+        // Number of full cycles in the time, rounded; for example 3600 s with a 6 s countdown
+        // gives 600 payouts.
+        int tRepeateCount = Convert.ToInt32(pTime / pItem.GetCountDown());
+        double tIncome = pItem.saveData.income *  Convert.ToDouble(pItem.saveData.curLv);
+        double tMul = GameDataController._instance.m_OnHookController.allExAddition * pItem.allFamilyAddition * pItem.saveData.soloAdditionMul * pItem.timeAddition;
+        // A zero product of multipliers is ignored so the base income is still paid.
+        if (tMul!=0)
+        {
+            tIncome *= tMul;
+        }
+        try {
+             tTotle = Convert.ToDouble(tRepeateCount) * tIncome;
+        }
+        catch {
+            Debug.Log("计算指定时间收益时，计算总值超出double界限");
+        }
+        return tTotle;
+    }
+
+    public void SpeedUp()
+    {
+        // Clears the cooldown only; it does not increase OnHookSpeedUpTime.
+        this.TimeSurplus = 0;
+        SetUI();
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+
+[System.Serializable]
+public class Content{
+    /// <summary>
+    /// Serializable so that Unity JsonUtility can fill it.
+    /// </summary>
+    public string address;
+    public Address_Detail address_detail;
+    public long point = 0;
+}
+
+[System.Serializable]
+public class Point{
+    public string x;
+    public string y;
+}
