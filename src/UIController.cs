@@ -2,16 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Difficult is 0, the default value for an unassigned field of this type.
-/// </summary>
-public enum Identity
-{
-    Difficult,
-    Normal,
-    simple
-}
-
-/// <summary>
 /// Drives the yearly turn, the start and end of a run, and the HUD labels.
 /// </summary>
 public class UIController : MonoBehaviour
