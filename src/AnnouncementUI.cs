@@ -40,6 +40,9 @@ public class AnnouncementManager : MonoBehaviour
 
     public GameObject appstoreUpdate;
 
+    // 公告地址
+    public string noticeUrl = "http://203.0.113.10:3355/notice";
+
     /// <summary>
     /// Must be set through SetAnnouncementType before the download ends, because the text is chosen
     /// when the reply arrives.
@@ -78,7 +81,7 @@ public class AnnouncementManager : MonoBehaviour
     /// </summary>
     IEnumerator GetNoticeJsonMsg()
     {
-        WWW w = new WWW("http://203.0.113.10:3355/notice");
+        WWW w = new WWW(noticeUrl);
         yield return w;
         try
         {

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.StandIn;
+
+/// <summary>
+/// A run of the game through the host's own scene and commands, with the game-server stand-in on
+/// loopback and PlayerPrefs in a file of its own.
+/// </summary>
+public sealed class Play : IDisposable
+{
+    public const string Notice = "{\"notice\":[{\"title\":\"旧公告\",\"content\":\"旧内容\",\"titleUpdate\":\"旧更新\",\"updateContent\":\"旧更新内容\",\"date\":\"2026-01-01\"},"
+        + "{\"title\":\"开服公告\",\"content\":\"欢迎\",\"titleUpdate\":\"新版本\",\"updateContent\":\"请更新\",\"date\":\"2026-12-01\"}],\"activity\":[]}";
+
+    public readonly string dir;
+    public readonly GameServer.Server server = new GameServer.Server();
+    public Session session;
+
+    public Play(string notice = Notice, bool serverUp = true, string dir = null)
+    {
+        this.dir = dir ?? Path.Combine(Path.GetTempPath(), "play-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(this.dir);
+        server.httpPort = 0;
+        server.noticeFile = Path.Combine(this.dir, "notice.json");
+        File.WriteAllText(server.noticeFile, notice);
+        server.Start();
+        if (!serverUp)
+        {
+            server.Stop();
+        }
+        Restart();
+    }
+
+    /// <summary>Starts the game again, as a player relaunching it, with the same PlayerPrefs.</summary>
+    public void Restart()
+    {
+        if (session != null)
+        {
+            session.Dispose();
+        }
+        Settings settings = new Settings();
+        settings.prefsFile = Path.Combine(dir, "prefs.txt");
+        settings.server = "http://127.0.0.1:" + server.httpPort;
+        session = new Session(settings);
+        Engine.TakeRecords();
+    }
+
+    public List<string> Do(params string[] commands)
+    {
+        List<string> output = new List<string>();
+        foreach (string c in commands)
+        {
+            output.AddRange(session.Execute(c));
+        }
+        return output;
+    }
+
+    public static T Get<T>(int n = 1)
+    {
+        return Scene.All<T>()[n - 1];
+    }
+
+    public static GameObject Obj(string name)
+    {
+        foreach (GameObject go in Scene.AllObjects())
+        {
+            if (go.name == name)
+            {
+                return go;
+            }
+        }
+        return null;
+    }
+
+    public void Dispose()
+    {
+        session.Dispose();
+        server.Stop();
+    }
+}
