@@ -27,6 +27,7 @@ public static partial class Scene
         Transform canvas = Obj("Canvas", null).transform;
         BuildSounds(canvas);
         GameObject game = BuildGame(canvas);
+        BuildMain(game);
         BuildLoading(canvas, game);
         BuildStart(canvas);
         Engine.EndScene();
@@ -122,6 +123,12 @@ public static partial class Scene
     /// </summary>
     public static void Fill(Component owner)
     {
+        Fill(owner, owner.transform);
+    }
+
+    /// <summary>As Fill, with the new objects under another parent (for scripts whose own children are rows).</summary>
+    public static void Fill(Component owner, Transform under)
+    {
         string prefix = owner.GetType().Name + ".";
         foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
@@ -137,19 +144,19 @@ public static partial class Scene
             }
             else if (t == typeof(GameObject))
             {
-                value = Obj(prefix + f.Name, owner.transform);
+                value = Obj(prefix + f.Name, under);
             }
             else if (t == typeof(Transform) || t == typeof(RectTransform))
             {
-                value = Obj(prefix + f.Name, owner.transform).transform;
+                value = Obj(prefix + f.Name, under).transform;
             }
             else if (t == typeof(Button))
             {
-                value = Btn(prefix + f.Name, owner.transform, null, null, null);
+                value = Btn(prefix + f.Name, under, null, null, null);
             }
             else if (t == typeof(Text) || t == typeof(Image) || t == typeof(Slider) || t == typeof(InputField) || t == typeof(AudioSource) || t == typeof(Animator))
             {
-                value = Obj(prefix + f.Name, owner.transform).AddComponent(t);
+                value = Obj(prefix + f.Name, under).AddComponent(t);
             }
             if (value != null)
             {

@@ -4,6 +4,8 @@ using UnityEngine.UI;
 /// <summary>The screens a player meets first: the start screen, loading, the notice, the sounds.</summary>
 public static partial class Scene
 {
+    static Transform pageGoods;
+    static Transform pageCompany;
     static void BuildSounds(Transform canvas)
     {
         GameSoundController sounds = Add<GameSoundController>("GameSoundController", canvas);
@@ -20,6 +22,8 @@ public static partial class Scene
         ObjectShowORHide pages = Add<ObjectShowORHide>("ObjectShowORHide", game.transform);
         GameObject goods = Obj("Game.pageGoods", game.transform);
         GameObject company = Obj("Game.pageCompany", game.transform);
+        pageGoods = goods.transform;
+        pageCompany = company.transform;
         company.transform.localScale = new Vector3(1f, 0f, 1f);
         Button toGoods = Btn("Game.btnGoods", game.transform, "货物", pages, "ShowObj", goods);
         toGoods.onClick.AddPersistentListener(pages, "HideObj", company);

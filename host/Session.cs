@@ -15,6 +15,7 @@ using UnityEngine.UI;
 /// One run of the game: builds the scene, runs frames and carries out the player's commands.
 ///   Type[#n].Method [args]   a click on the button wired to that method of the n-th Type
 ///   Type[#n].field = value   typing into that component's Slider or InputField
+///   click NAME               a click on the button of that name (one wired to the engine, say)
 ///   wait SECONDS | pause | resume | show | quit
 /// After each command it tells what changed on screen: Texts, sounds, opened addresses, logs and
 /// errors.
@@ -78,6 +79,11 @@ public class Session : IDisposable
             }
             return output;
         }
+        else if (words[0] == "click" && words.Length == 2)
+        {
+            ClickByName(words[1], output);
+            Engine.Frame();
+        }
         else if ((m = setPattern.Match(line)).Success)
         {
             TypeInto(m, output, m.Groups[4].Value);
@@ -90,7 +96,7 @@ public class Session : IDisposable
         }
         else
         {
-            output.Add("unknown command: " + line + " (Type.Method [args], Type.field = value, wait SECONDS, pause, resume, show, quit)");
+            output.Add("unknown command: " + line + " (Type.Method [args], Type.field = value, click BUTTON, wait SECONDS, pause, resume, show, quit)");
             return output;
         }
         output.AddRange(Changes());
@@ -101,13 +107,23 @@ public class Session : IDisposable
     {
         string typeName = m.Groups[1].Value;
         int n = m.Groups[2].Success ? int.Parse(m.Groups[2].Value) : 1;
+        // Numbered among those on screen (active); only when none is active, among all of them.
         List<Component> found = new List<Component>();
+        List<Component> active = new List<Component>();
         foreach (Component c in Scene.All<Component>())
         {
             if (c.GetType().Name == typeName)
             {
                 found.Add(c);
+                if (c.gameObject.activeInHierarchy)
+                {
+                    active.Add(c);
+                }
             }
+        }
+        if (active.Count > 0)
+        {
+            found = active;
         }
         if (found.Count == 0)
         {
@@ -131,19 +147,21 @@ public class Session : IDisposable
         }
         string method = m.Groups[3].Value;
         string[] args = SplitArgs(m.Groups[4].Success ? m.Groups[4].Value : string.Empty);
+        List<Button> wired = new List<Button>();
         foreach (Button b in Scene.All<Button>())
         {
             foreach (PersistentCall call in b.onClick.persistentCalls)
             {
-                if (call.target == target && call.methodName == method && SameArgs(call.arguments, args))
+                if (call.target == target && call.methodName == method && SameArgs(call.arguments, args) && !wired.Contains(b))
                 {
-                    if (!b.Click())
-                    {
-                        output.Add(b.name + " cannot be clicked now");
-                    }
-                    return;
+                    wired.Add(b);
                 }
             }
+        }
+        if (wired.Count > 0)
+        {
+            Press(wired, output);
+            return;
         }
         // No button of the scene is wired to it: the click goes to the method itself.
         foreach (MethodInfo mi in target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static))
@@ -164,6 +182,38 @@ public class Session : IDisposable
             return;
         }
         output.Add(m.Groups[1].Value + " has no public method " + method + " taking (" + string.Join(" ", args) + ")");
+    }
+
+    void ClickByName(string name, List<string> output)
+    {
+        List<Button> named = new List<Button>();
+        foreach (Button b in Scene.All<Button>())
+        {
+            if (b.name == name)
+            {
+                named.Add(b);
+            }
+        }
+        if (named.Count == 0)
+        {
+            output.Add("no button " + name + " in the scene");
+            return;
+        }
+        Press(named, output);
+    }
+
+    /// <summary>Clicks the first of the buttons a player can click now.</summary>
+    static void Press(List<Button> buttons, List<string> output)
+    {
+        foreach (Button b in buttons)
+        {
+            if (b.isActiveAndEnabled && b.interactable && Visible(b))
+            {
+                Engine.Guard(delegate { b.Click(); });
+                return;
+            }
+        }
+        output.Add(buttons[0].name + " cannot be clicked now");
     }
 
     void TypeInto(Match m, List<string> output, string value)

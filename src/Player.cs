@@ -310,7 +310,7 @@ public class Player : MonoBehaviour {
         m_IndustryBuyData[typeNo].RecoedBuyData(count, price);
 
         //如果是新股，重置投资时间
-        if (t_State == IndustryState.新股)
+        if (t_State == IndustryState.create)
         {
             // Buying a new issue restarts the freeze time for that industry.
             m_IndustryBuyData[typeNo].ResetFreezeTime();

@@ -56,9 +56,28 @@ public sealed class Play : IDisposable
         return output;
     }
 
+    /// <summary>The n-th T, numbered as the host's commands number it: among active ones first.</summary>
     public static T Get<T>(int n = 1)
     {
-        return Scene.All<T>()[n - 1];
+        return Active<T>()[n - 1];
+    }
+
+    public static List<T> Active<T>()
+    {
+        List<T> all = Scene.All<T>();
+        List<T> active = all.FindAll(delegate (T c) { return ((Component)(object)c).gameObject.activeInHierarchy; });
+        return active.Count > 0 ? active : all;
+    }
+
+    /// <summary>Loads the game and begins a new run, as a player clicks through.</summary>
+    public List<string> Begin()
+    {
+        return Do("GameLoadingController.EnterGame", "UIController.OnClickBeginGame");
+    }
+
+    public static Player Player
+    {
+        get { return Get<Player>(); }
     }
 
     public static GameObject Obj(string name)

@@ -129,7 +129,7 @@ public class ScreenPartsTests
     {
         using (Play play = new Play())
         {
-            play.Do("ObjectShowORHide.ShowObj Game.pageCompany");
+            play.Do("GameLoadingController.EnterGame", "ObjectShowORHide.ShowObj Game.pageCompany");
             Assert.Equal(new Vector3(1f, 1f, 1f), Play.Obj("Game.pageCompany").transform.localScale);
             Assert.Equal(new Vector3(1f, 0f, 1f), Play.Obj("Game.pageGoods").transform.localScale);
             Assert.True(Play.Obj("Game.pageGoods").activeSelf);
