@@ -28,6 +28,7 @@ public static partial class Scene
         BuildSounds(canvas);
         GameObject game = BuildGame(canvas);
         BuildMain(game);
+        BuildOnHook(game);
         BuildLoading(canvas, game);
         BuildStart(canvas);
         Engine.EndScene();

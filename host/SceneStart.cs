@@ -68,6 +68,7 @@ public static partial class Scene
     {
         GameObject screen = Obj("StartScreen", canvas);
         GameStrartController start = Add<GameStrartController>("GameStrartController", screen.transform);
+        BuildNameAndStore(start);
         Fill(start);
         Img("GameStrartController.cover_UI.image", start.cover_UI.transform, "cover");
         TextController intro = start.introduce_UI.AddComponent<TextController>();

@@ -21,6 +21,25 @@ public class GameDataController : MonoBehaviour
     //物品数据（八种物品）
     public static List<ItemData> itemDatas = new List<ItemData>();
 
+    #region 挂机系统
+    //挂机档位
+    public static List<OnHookCheckPoint> listOnHookCheckPoints = new List<OnHookCheckPoint>();
+    //挂机条目原始数据
+    public static Dictionary<int, OnHookItemOriData> dicOnHookItemData = new Dictionary<int, OnHookItemOriData>();
+    //挂机条目等级段位
+    public static List<OnHookItemLvData> listOnHookItemLvData = new List<OnHookItemLvData>();
+    //排位赛段位对应的挂机加成
+    public static Dictionary<int, OnHookMultipleForQualifying> dicOnHookMultipleForQualifying = new Dictionary<int, OnHookMultipleForQualifying>();
+    //收益时间上限（小时）
+    public static int onHookMulTimeMaxHours = 4;
+
+    public OnHookController m_OnHookController;
+    public GameStrartController m_GameStrartController;
+    public IconGatherController m_IconGatherController;
+    public QualifyingController m_QualifyingController;
+    public bool tag_TestIOS = false;
+    #endregion
+
     void Awake()
     {
         _instance = this;
@@ -34,6 +53,56 @@ public class GameDataController : MonoBehaviour
     {
         IndustryDatas = JsonMapper.ToObject<List<IndustryData>>(Resources.Load<TextAsset>("Data/industries").text);
         itemDatas = JsonMapper.ToObject<List<ItemData>>(Resources.Load<TextAsset>("Data/items").text);
+        LoadOnHookData();
+    }
+
+    /// <summary>
+    /// 读取挂机档位、条目和等级数据，并恢复保存的档位数据
+    /// </summary>
+    void LoadOnHookData()
+    {
+        dicOnHookItemData.Clear();
+        List<OnHookItemOriData> items = JsonMapper.ToObject<List<OnHookItemOriData>>(Resources.Load<TextAsset>("Data/onhook_items").text);
+        foreach (OnHookItemOriData item in items)
+        {
+            dicOnHookItemData[item.ID] = item;
+        }
+
+        listOnHookItemLvData = JsonMapper.ToObject<List<OnHookItemLvData>>(Resources.Load<TextAsset>("Data/onhook_levels").text);
+        for (int i = 0; i < listOnHookItemLvData.Count; i++)
+        {
+            listOnHookItemLvData[i].formerLvData = i > 0 ? listOnHookItemLvData[i - 1] : null;
+            listOnHookItemLvData[i].nextLvData = i < listOnHookItemLvData.Count - 1 ? listOnHookItemLvData[i + 1] : null;
+        }
+
+        List<OnHookCheckPointSaveData> saved = PlayerPrfsTools.Instance.ReadOnHookCheckPointData();
+        listOnHookCheckPoints = new List<OnHookCheckPoint>();
+        foreach (OnHookCheckPointOriData ori in JsonMapper.ToObject<List<OnHookCheckPointOriData>>(Resources.Load<TextAsset>("Data/onhook_checkpoints").text))
+        {
+            OnHookCheckPoint point = new OnHookCheckPoint();
+            point.oriData = ori;
+            point.saveData = saved.Find(delegate (OnHookCheckPointSaveData sd) { return sd.ID == ori.ID; });
+            if (point.saveData == null)
+            {
+                point.saveData = new OnHookCheckPointSaveData();
+                foreach (OnHookItemOriData item in items)
+                {
+                    if (item.checkPointType == ori.checkPointType)
+                    {
+                        OnHookItemSaveData sd = new OnHookItemSaveData();
+                        sd.Init(item);
+                        point.saveData.listItemSaveData.Add(sd);
+                    }
+                }
+            }
+            point.saveData.Init(ori);
+            if (listOnHookCheckPoints.Count > 0)
+            {
+                point.formerCheckPoint = listOnHookCheckPoints[listOnHookCheckPoints.Count - 1];
+                point.formerCheckPoint.nextCheckPoint = point;
+            }
+            listOnHookCheckPoints.Add(point);
+        }
     }
 
     /// <summary>

@@ -92,6 +92,8 @@ public class GameLoadingController : MonoBehaviour {
 
 
 
+        //进入游戏时启动挂机系统
+        GameDataController._instance.m_OnHookController.Init();
         Destroy(this.gameObject);
     }
 }

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 /// <summary>
 /// 遊戲開始的控制器
@@ -11,6 +12,18 @@ public class GameStrartController : MonoBehaviour {
     public GameObject cover_UI;
 
     public GameObject introduce_UI;
+
+    // 输入名字的窗口
+    public GameObject objNameTab;
+    public InputField inputName;
+
+    // 钻石数量
+    public Text txDiamond;
+
+    // 商店按钮
+    public Button btnStoreTalent;
+    public Button btnStoreDiamond;
+    public Button btnWatchADGetTalent;
 
     private int isFirst;
 
@@ -68,6 +81,39 @@ public class GameStrartController : MonoBehaviour {
         // Saved only after the whole introduction has finished, so quitting midway shows it again
         // next launch.
         PlayerPrefs.SetInt("IsFirst_Record", isFirst);
+    }
+
+    /// <summary>
+    /// 玩家是否已经起了名字，没有时打开输入名字的窗口
+    /// </summary>
+    public bool CheckName() {
+        if (PlayerPrfsTools.PlayData.playerName != string.Empty) {
+            return true;
+        }
+        objNameTab.SetActive(true);
+        return false;
+    }
+
+    /// <summary>
+    /// 保存输入的名字
+    /// </summary>
+    public void SaveName() {
+        string playerName = inputName.text.Trim();
+        if (playerName == string.Empty) {
+            GameSoundController._instance.PlayOnClickButtonFailedSound();
+            return;
+        }
+        LocalSelfJsonData playData = PlayerPrfsTools.PlayData;
+        playData.playerName = playerName;
+        PlayerPrfsTools.Instance.SaveUserData(playData);
+        objNameTab.SetActive(false);
+    }
+
+    /// <summary>
+    /// 显示钻石数量
+    /// </summary>
+    public void ShowDiamond() {
+        txDiamond.text = PlayerPrfsTools.PlayData.diamond.ToString();
     }
 
     public void test() {

@@ -67,6 +67,30 @@ public class OnHookController : MonoBehaviour
     public string achievementAddition = "0";
     public string allExAddition = "0";
 
+    [HideInInspector]
+    public bool tag_showGuid = false;
+    [HideInInspector]
+    public bool tag_init = false;
+    public OnHookGuid m_OnHookGuid;
+    public OnHookMulTime m_OnHookMulTime;
+    public Button btn_mulTime;
+    public Text txMulTimeSurplus;
+    public Image imgMulTime;
+    #region 收益时间图标
+    public Sprite spPowerEmpty;
+    public Sprite spPowerLow;
+    public Sprite spPowerMid;
+    public Sprite spPowerHigh;
+    #endregion
+
+    /// <summary>
+    /// 当前档位的条目
+    /// </summary>
+    public List<OnHookItem> listItems
+    {
+        get { return curCheckPoint.listItems; }
+    }
+
     private void OnEnable()
     {
         UpdateUI();
@@ -117,6 +141,7 @@ public class OnHookController : MonoBehaviour
         ShowUpgradeStepping();
 
         m_OnHookManagerSelect.Init();
+        tag_init = true;
     }
 
     public void CalExAddition()
@@ -265,6 +290,23 @@ public class OnHookController : MonoBehaviour
         {
             gameObject.SetActive(true);
         }
+        //引导没有完成时开始引导
+        if (PlayerPrfsTools.PlayData.tag_onHookGuid == false && m_OnHookGuid.IfLocalGuidStepBigger())
+        {
+            StartGuid();
+        }
+    }
+
+    /// <summary>
+    /// 开始引导，引导期间商店按钮不可用
+    /// </summary>
+    private void StartGuid()
+    {
+        tag_showGuid = true;
+        GameDataController._instance.m_GameStrartController.btnStoreTalent.interactable = false;
+        GameDataController._instance.m_GameStrartController.btnStoreDiamond.interactable = false;
+        GameDataController._instance.m_GameStrartController.btnWatchADGetTalent.interactable = false;
+        m_OnHookGuid.ActGuid();
     }
 
     /// <summary>
@@ -372,8 +414,8 @@ public class OnHookController : MonoBehaviour
         List<string> listChar = new List<string>();
         listChar.Add(string.Empty);
         listChar.Add(string.Empty);
-        listChar.Add("B");
         listChar.Add("M");
+        listChar.Add("B");
         listChar.Add("T");
         listNumFormat.Add("0");
         listNumFormat.Add("1000");

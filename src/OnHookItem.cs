@@ -59,6 +59,9 @@ public class OnHookItem : MonoBehaviour
     #region 组件
     public Image icon;
     public Button btn_incomeByHand;
+    public Button btn_unlock;
+    public Button btn_manager1;
+    public Button btn_upgrade;
     public Slider sdExp;
     public Text txExp;
     public Slider sdProgress;

@@ -617,6 +617,7 @@ public class Player : MonoBehaviour {
             str = GameDataController.year + "岁崭露头角，成为百万富翁";
             addPlayerRecord(str);
             isMillionaire = true;
+            AddManagerTime(OnHookManager_Type.Millionaire);
         }
 
         if (totalMoney/10000000 > 0 && !isMultimillionaire)
@@ -624,6 +625,7 @@ public class Player : MonoBehaviour {
             str = GameDataController.year + "岁被评为商界新秀，资产过千万";
             addPlayerRecord(str);
             isMultimillionaire = true;
+            AddManagerTime(OnHookManager_Type.Multimillionaire);
         }
 
         if (totalMoney / 100000000 > 0 && !isBillionaire)
@@ -631,7 +633,17 @@ public class Player : MonoBehaviour {
             str = GameDataController.year + "岁成为业界大咖，完成一个亿的小目标";
             addPlayerRecord(str);
             isBillionaire = true;
+            AddManagerTime(OnHookManager_Type.Billionaire);
         }
+    }
+    //成为百万、千万、亿万富翁时获得一个挂机经理名额
+    void AddManagerTime(OnHookManager_Type type)
+    {
+        LocalSelfJsonData data = PlayerPrfsTools.PlayData;
+        if (type == OnHookManager_Type.Millionaire) data.millionaireTime++;
+        if (type == OnHookManager_Type.Multimillionaire) data.multimillionaireTime++;
+        if (type == OnHookManager_Type.Billionaire) data.oneHundredMillion++;
+        PlayerPrfsTools.Instance.SaveUserData(data);
     }
     public void RecordOpenCompany(string companyName)
     {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
 
@@ -9,6 +10,7 @@ public class PlayerPrfsTools
     public static readonly PlayerPrfsTools Instance = new PlayerPrfsTools();
 
     private const string key_UserData = "LocalSelfJsonData";
+    private const string key_OnHookCheckPoint = "OnHookCheckPointSaveData";
 
     /// <summary>
     /// 读取保存的玩家数据，没有时返回新数据
@@ -32,5 +34,35 @@ public class PlayerPrfsTools
     public void SaveUserData(LocalSelfJsonData data)
     {
         PlayerPrefs.SetString(key_UserData, JsonMapper.ToJson(data));
+    }
+
+    /// <summary>
+    /// 保存挂机档位数据，有玩家数据时先保存玩家数据
+    /// </summary>
+    public void WriteOnHookCheckPointData(LocalSelfJsonData data = null)
+    {
+        if (data != null)
+        {
+            SaveUserData(data);
+        }
+        List<OnHookCheckPointSaveData> list = new List<OnHookCheckPointSaveData>();
+        foreach (OnHookCheckPoint point in GameDataController.listOnHookCheckPoints)
+        {
+            list.Add(point.saveData);
+        }
+        PlayerPrefs.SetString(key_OnHookCheckPoint, JsonMapper.ToJson(list));
+    }
+
+    /// <summary>
+    /// 读取保存的挂机档位数据
+    /// </summary>
+    public List<OnHookCheckPointSaveData> ReadOnHookCheckPointData()
+    {
+        string json = PlayerPrefs.GetString(key_OnHookCheckPoint, string.Empty);
+        if (json == string.Empty)
+        {
+            return new List<OnHookCheckPointSaveData>();
+        }
+        return JsonMapper.ToObject<List<OnHookCheckPointSaveData>>(json);
     }
 }

@@ -75,6 +75,21 @@ public sealed class Play : IDisposable
         return Do("GameLoadingController.EnterGame", "UIController.OnClickBeginGame");
     }
 
+    /// <summary>Names the player, skips the on-hook guide unless asked, loads the game and opens the on-hook screen.</summary>
+    public List<string> EnterOnHook(bool withGuide = false)
+    {
+        LocalSelfJsonData data = PlayerPrfsTools.PlayData;
+        data.playerName = "小明";
+        data.tag_onHookGuid = !withGuide;
+        PlayerPrfsTools.Instance.SaveUserData(data);
+        return Do("GameLoadingController.EnterGame", "OnHookController.ShowOnHookSystem");
+    }
+
+    public static OnHookCheckPointSaveData CheckPoint
+    {
+        get { return GameDataController.listOnHookCheckPoints[0].saveData; }
+    }
+
     public static Player Player
     {
         get { return Get<Player>(); }

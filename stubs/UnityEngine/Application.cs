@@ -59,12 +59,12 @@ namespace UnityEngine
 
         public static float time
         {
-            get { return Engine.time; }
+            get { return (float)Engine.time; }
         }
 
         public static float realtimeSinceStartup
         {
-            get { return Engine.realtime; }
+            get { return (float)Engine.realtime; }
         }
     }
 

@@ -38,8 +38,8 @@ namespace UnityEngine.StandIn
 
         internal static bool loading;
         internal static bool inFixedUpdate;
-        internal static float time;
-        internal static float realtime;
+        internal static double time;
+        internal static double realtime;
         internal static float deltaTime;
         static float fixedAccumulator;
 
@@ -412,7 +412,7 @@ namespace UnityEngine.StandIn
             }
             if (w is WaitForSeconds)
             {
-                return time >= c.resumeAt;
+                return time >= c.resumeAt - 1e-4;
             }
             Coroutine inner = w as Coroutine;
             if (inner != null)

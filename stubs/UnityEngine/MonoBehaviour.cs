@@ -68,7 +68,7 @@ namespace UnityEngine
         internal readonly MonoBehaviour owner;
         internal readonly System.Collections.Generic.Stack<IEnumerator> stack = new System.Collections.Generic.Stack<IEnumerator>();
         internal object waitingFor;
-        internal float resumeAt;
+        internal double resumeAt;
         internal int steppedFrame = -1;
         internal bool stopped;
         internal bool finished;
@@ -112,16 +112,17 @@ namespace UnityEngine
     /// <summary>Counts real time, which the stand-in's clock also advances frame by frame.</summary>
     public sealed class WaitForSecondsRealtime : CustomYieldInstruction
     {
-        readonly float until;
+        readonly double until;
 
         public WaitForSecondsRealtime(float time)
         {
-            until = Time.realtimeSinceStartup + time;
+            until = Engine.realtime + time;
         }
 
+        /// <summary>A tenth of a millisecond is allowed for the clock's rounding.</summary>
         public override bool keepWaiting
         {
-            get { return Time.realtimeSinceStartup < until; }
+            get { return Engine.realtime < until - 1e-4; }
         }
     }
 }
