@@ -3,7 +3,7 @@ using System.Text;
 
 /// <summary>
 /// The program's start: builds the scene, then reads one command a line from standard input.
-///   Host.exe [--prefs FILE] [--version X.Y.Z] [--server http://127.0.0.1:3355]
+///   Host.exe [--prefs FILE] [--version X.Y.Z] [--server http://127.0.0.1:3355] [--ads ready|none]
 /// </summary>
 public static class Program
 {
@@ -19,6 +19,7 @@ public static class Program
                 case "--prefs": settings.prefsFile = args[i + 1]; break;
                 case "--version": settings.version = args[i + 1]; break;
                 case "--server": settings.server = args[i + 1]; break;
+                case "--ads": settings.adsReady = args[i + 1] != "none"; break;
                 default:
                     Console.Error.WriteLine("unknown option " + args[i]);
                     return 2;

@@ -29,6 +29,7 @@ public static partial class Scene
         GameObject game = BuildGame(canvas);
         BuildMain(game);
         BuildOnHook(game);
+        BuildAds(game);
         BuildLoading(canvas, game);
         BuildStart(canvas);
         Engine.EndScene();

@@ -81,8 +81,6 @@ public static partial class Scene
         PutUnder(guid.objStep_RD, guid.mask_RD, guid.btnStep_RD, guid.txStep_RD);
         hook.m_OnHookGuid = guid;
 
-        Fill(hook);
-
         OnHookHint hookHint = Add<OnHookHint>("OnHookHint", hook.transform);
         Fill(hookHint);
         hookHint.bg.SetActive(false);

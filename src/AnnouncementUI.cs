@@ -126,6 +126,7 @@ public class AnnouncementManager : MonoBehaviour
     public void CloseAnnouncement()
     {
         GameSoundController._instance.PlayOnClickButtonCloseSound();
+        GameDataController.tag_hasAnounce = false;
         this.gameObject.SetActive(false);
     }
 
@@ -139,6 +140,7 @@ public class AnnouncementManager : MonoBehaviour
         // The store update button is always hidden when shown, and the type 1 path hides it again.
         appstoreUpdate.SetActive(false);
         GameSoundController._instance.PlayOnClickButtonSound();
+        GameDataController.tag_hasAnounce = true;
         this.gameObject.SetActive(true);
     }
 

@@ -7,6 +7,7 @@ using UnityEngine.UI;
 public class BuyPackRoom : MonoBehaviour
 {
     public long perRoomPrice = 500;//每个位置的价格
+    public int adRoomCount = 10;//看广告获得的位置
     public Slider count_Slider;//购买数量
     public Text count_UI;
     public Text price_UI;//单价
@@ -48,6 +49,17 @@ public class BuyPackRoom : MonoBehaviour
         m_Player.BuyPackRoom(count, perRoomPrice);
         m_PackControl.UpdatePackCount();
         GameSoundController._instance.PlayCostMoneySound();
+        this.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// 看广告免费获得背包位置
+    /// </summary>
+    public void AddRoomByAD()
+    {
+        m_Player.BuyPackRoom(adRoomCount, 0);
+        m_PackControl.UpdatePackCount();
+        GameSoundController._instance.PlayAchievemtnShowSound();
         this.gameObject.SetActive(false);
     }
 

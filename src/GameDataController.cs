@@ -40,6 +40,44 @@ public class GameDataController : MonoBehaviour
     public bool tag_TestIOS = false;
     #endregion
 
+    #region 广告
+    //看广告的奖励标志，广告看完后只发放标志已设置的奖励
+    [HideInInspector] public bool tag_delayRetired;
+    [HideInInspector] public bool tag_movieAD;
+    [HideInInspector] public bool tag_ScienceTreeAD;
+    [HideInInspector] public bool tag_DoubelSciencePointAD;
+    [HideInInspector] public bool tag_DoubelSciencePointAD_Qualifying;
+    [HideInInspector] public bool tag_DoubleOfflineIncome;
+    [HideInInspector] public bool tag_OnHookMulTime;
+    [HideInInspector] public bool tag_OnHookKeepLv;
+    [HideInInspector] public bool tag_OnHookTargetTimeIncome;
+    [HideInInspector] public bool tag_OnHookTargetTimeIncomeSpeedUp;
+    [HideInInspector] public bool tag_getPackRoomAD;
+    [HideInInspector] public bool tag_sealItemDoublePrice;
+
+    //电影院剩余次数
+    public static int movieTime = 5;
+
+    public Player m_Player;
+    public UIController m_UIController;
+    public ADManager m_ADManager;
+    public SealController m_SealController;
+    #endregion
+
+    #region 游戏前后台
+    //后台累计时间（秒）
+    public static int time_outside = 0;
+    //超过这个时间（秒）才计算离线收益
+    public static int time_outsideLowest = 300;
+    public static bool tag_outside = false;
+    //是否已经进入游戏
+    public static bool tag_enterGame = false;
+    //是否在主界面
+    public static bool tag_onMain = false;
+    //是否正在显示公告
+    public static bool tag_hasAnounce = false;
+    #endregion
+
     void Awake()
     {
         _instance = this;

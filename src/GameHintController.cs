@@ -136,6 +136,20 @@ public class GameHintController : MonoBehaviour
         ShowAtOnce("你正在住院，还需" + illTime + "年才能出院，无法进行交易");
     }
 
+    //其他提示 state-好消息或坏消息 后两个开关和提示类型在这个版本只显示文本
+    public void ShowOtherInformEventHint(string str, bool state, bool tag_text, bool tag_skill = false, HintType_Other type = HintType_Other.Common)
+    {
+        m_HintList.Add(str);
+        if (state)
+        {
+            GameSoundController._instance.PlayEventGoodSound();
+        }
+        else
+        {
+            GameSoundController._instance.PlayOnClickButtonFailedSound();
+        }
+    }
+
     //错误提示
     public void ShowError(string errorStr)
     {

@@ -93,6 +93,8 @@ public class GameLoadingController : MonoBehaviour {
 
 
         //进入游戏时启动挂机系统
+        GameDataController.tag_enterGame = true;
+        GameDataController.tag_onMain = true;
         GameDataController._instance.m_OnHookController.Init();
         Destroy(this.gameObject);
     }

@@ -60,6 +60,12 @@ public class GameSoundController : MonoBehaviour {
     // 出現文本的聲音
     public AudioSource textShow_Sound;
 
+    // 獲得成就和獎勵的聲音
+    public AudioSource achievementShow_Sound;
+
+    // 掛機委託成功的聲音
+    public AudioSource onHookEntrustSuccess_Sound;
+
     private void Awake() {
         // Assigned in Awake so other scripts can reach the instance from their Start without
         // ordering issues.
@@ -167,5 +173,19 @@ public class GameSoundController : MonoBehaviour {
     /// </summary>
     public void PlayTextShowSound() {
         textShow_Sound.Play();
+    }
+
+    /// <summary>
+    /// 獲得獎勵的聲音
+    /// </summary>
+    public void PlayAchievemtnShowSound() {
+        achievementShow_Sound.Play();
+    }
+
+    /// <summary>
+    /// 掛機委託成功的聲音
+    /// </summary>
+    public void PlayOnHookEntrustSuccess() {
+        onHookEntrustSuccess_Sound.Play();
     }
 }

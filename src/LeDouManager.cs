@@ -445,23 +445,23 @@ public class LeDouManager : MonoBehaviour
 
     private void DelayRetiredByAd()
     {
-        m_ADManager.DelayRetiredByAd();
+        m_ADManager.m_upltvManager.DelayRetiredByAd();
     }
     private void SciencePointADReward()
     {
-        m_ADManager.SciencePointADReward();
+        m_ADManager.m_upltvManager.SciencePointADReward();
     }
     private void DoubleSciencePointADReward()
     {
-        m_ADManager.DoubleSciencePointADReward();
+        m_ADManager.m_upltvManager.DoubleSciencePointADReward();
     }
     private void DoubleSciencePointADReward_Qualifying()
     {
-        m_ADManager.DoubleSciencePointADReward_Qualifying();
+        m_ADManager.m_upltvManager.DoubleSciencePointADReward_Qualifying();
     }
     private void WatchMovicADReward()
     {
-        m_ADManager.WatchMovicADReward();
+        m_ADManager.m_upltvManager.WatchMovicADReward();
     }
 
     private void GetDoubleOfflineIncome_Reward()

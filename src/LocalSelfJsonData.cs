@@ -29,5 +29,20 @@ public class LocalSelfJsonData
     public int costBillionaire = 0;
     // 已安排的经理
     public OnHookManagerState m_OnHookManagerState = new OnHookManagerState();
+    // 看广告加速目标时间收益的次数
+    public int OnHookSpeedUpTime = 0;
+    // 目标时间收益的冷却剩余秒数
+    public float onHookADIncomeTimeSurplus = 0;
+    // 条目单独加成
+    public OnHookSoloItemDataState m_OnHookSoloItemDataState = new OnHookSoloItemDataState();
+    #endregion
+
+    #region 科技点
+    // 看广告获得科技点的次数
+    public int scienceTreeAdTime = 0;
+    // 科技点
+    public int sciencePoint = 0;
+    // 看广告翻倍科技点的次数
+    public int doublePointTimes_AD = 0;
     #endregion
 }

@@ -36,6 +36,75 @@ public class OnHookCheckPoint
     }
 
     /// <summary>
+    /// 光辉值：累计收益每到1万的平方倍加1
+    /// </summary>
+    public double GetLastLight()
+    {
+        return System.Math.Floor(System.Math.Sqrt(System.Convert.ToDouble(saveData.AllIncome) / 10000));
+    }
+
+    /// <summary>
+    /// 上次委托得到的加成
+    /// </summary>
+    public double GetFormerAddition()
+    {
+        return 1 + saveData.formerLight;
+    }
+
+    /// <summary>
+    /// 现在委托能得到的加成
+    /// </summary>
+    public double GetLastAddition()
+    {
+        return 1 + GetLastLight();
+    }
+
+    /// <summary>
+    /// 清空档位的资金
+    /// </summary>
+    public void ResetSelfData()
+    {
+        saveData.income = "0";
+        saveData.AllIncome = "0";
+    }
+
+    /// <summary>
+    /// 条目回到初始状态，经理保留
+    /// </summary>
+    public void ResetItemDataIn()
+    {
+        foreach (OnHookItemSaveData sd in saveData.listItemSaveData)
+        {
+            sd.Init(GameDataController.dicOnHookItemData[sd.ID]);
+            sd.curLv = 1;
+            sd.tag_unlock = false;
+            sd.surplusSec = 0;
+            sd.countDownMul = 1;
+            sd.addition = "1";
+            sd.exAddition = "0";
+            sd.soloAdditionMul = 1;
+        }
+    }
+
+    /// <summary>
+    /// 按保存数据重新初始化条目，并重新开始计时
+    /// </summary>
+    public void InitItem()
+    {
+        foreach (OnHookItem item in listItems)
+        {
+            if (item.calculator.cTime != null)
+            {
+                item.calculator.StopCoroutine(item.calculator.cTime);
+                item.calculator.cTime = null;
+            }
+            item.listManager.Clear();
+            item.Init();
+        }
+        StartCalculating();
+    }
+
+    /// <summary>
     /// Links each item to its neighbours, then calls Init on it. Items must be linked before Init.
     /// </summary>
     void RelateAndInitItem() //item之间相互关联
@@ -74,6 +143,12 @@ public class OnHookCheckPointOriData
     /// numeric type's range.
     /// </summary>
     public string unlockMoney = "0";
+    /// <summary>
+    /// 委托需要的百万、千万、亿万富翁经理数量
+    /// </summary>
+    public int costMillionaire;
+    public int costMultiMmillionaire;
+    public int costBillionaire;
 }
 
 [System.Serializable]
@@ -85,6 +160,14 @@ public class OnHookCheckPointSaveData
     public string name = string.Empty;
     public string income = "0";
     public string addition = "0";
+    /// <summary>
+    /// 上次委托时的光辉值
+    /// </summary>
+    public double formerLight = 0;
+    /// <summary>
+    /// 累计赚到的收益，花钱不会减少
+    /// </summary>
+    public string AllIncome = "0";
     public List<OnHookItemSaveData> listItemSaveData = new List<OnHookItemSaveData>();
 
     /// <summary>

@@ -76,6 +76,14 @@ public class OnHookController : MonoBehaviour
     public Button btn_mulTime;
     public Text txMulTimeSurplus;
     public Image imgMulTime;
+    public OnHookTargetTimeIncome m_OnHookTargetTimeIncome;
+    public OnHookSoloAddition m_OnHookSoloAddition;
+    //委托按钮
+    public Text txEntrust;
+    public Image img_entrust;
+    //委托时计算经理消耗：百万富翁 -> 千万富翁 -> 亿万富翁
+    [HideInInspector]
+    public List<OnHookCalManagerCost> listCalManCost = new List<OnHookCalManagerCost>();
     #region 收益时间图标
     public Sprite spPowerEmpty;
     public Sprite spPowerLow;
@@ -93,7 +101,13 @@ public class OnHookController : MonoBehaviour
 
     private void OnEnable()
     {
+        GameDataController.tag_onMain = false;
         UpdateUI();
+    }
+
+    private void OnDisable()
+    {
+        GameDataController.tag_onMain = true;
     }
 
     /// <summary>
@@ -141,6 +155,7 @@ public class OnHookController : MonoBehaviour
         ShowUpgradeStepping();
 
         m_OnHookManagerSelect.Init();
+        CreateCalManCost();
         tag_init = true;
     }
 
@@ -294,6 +309,25 @@ public class OnHookController : MonoBehaviour
         if (PlayerPrfsTools.PlayData.tag_onHookGuid == false && m_OnHookGuid.IfLocalGuidStepBigger())
         {
             StartGuid();
+        }
+    }
+
+    /// <summary>
+    /// 经理消耗计算链
+    /// </summary>
+    private void CreateCalManCost()
+    {
+        listCalManCost.Clear();
+        OnHookManager_Type[] types = { OnHookManager_Type.Millionaire, OnHookManager_Type.Multimillionaire, OnHookManager_Type.Billionaire };
+        foreach (OnHookManager_Type type in types)
+        {
+            OnHookCalManagerCost cal = new OnHookCalManagerCost();
+            cal.type = type;
+            if (listCalManCost.Count > 0)
+            {
+                listCalManCost[listCalManCost.Count - 1].nextCal = cal;
+            }
+            listCalManCost.Add(cal);
         }
     }
 

@@ -391,6 +391,30 @@ public class OnHookItem : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// 经理带来的家族加成之和
+    /// </summary>
+    public double allFamilyAddition
+    {
+        get
+        {
+            double addition = 0;
+            foreach (OnHookItemManager man in listManager)
+            {
+                addition += man.additiong;
+            }
+            return addition;
+        }
+    }
+
+    /// <summary>
+    /// 收益时间内收入翻倍
+    /// </summary>
+    public double timeAddition
+    {
+        get { return m_OnHookController.m_OnHookMulTime.tag_timeOver ? 1 : 2; }
+    }
+
     #region 工具
     /// <summary>
     /// 计算经理影响后，所用的时间

@@ -89,6 +89,7 @@ public class OnHookItemCalculator : MonoBehaviour
             if (!bigCal.tag_error)
             {
                 item.ownCheckPoint.saveData.income = result.ToString();
+                item.ownCheckPoint.saveData.AllIncome = bigCal.Addition(new StringBuilder(item.ownCheckPoint.saveData.AllIncome), b).ToString();
             }
         }
         bigCal.tag_error = false;
@@ -125,6 +126,7 @@ public class OnHookItemCalculator : MonoBehaviour
             if (!bigCal.tag_error)
             {
                 item.ownCheckPoint.saveData.income = result.ToString();
+                item.ownCheckPoint.saveData.AllIncome = bigCal.Addition(new StringBuilder(item.ownCheckPoint.saveData.AllIncome), b).ToString();
             }
         }
         bigCal.tag_error = false;

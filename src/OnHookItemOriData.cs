@@ -113,6 +113,10 @@ public class OnHookItemSaveData
     /// 经理３
     /// </summary>
     public OnHookItemManager manager3 = new OnHookItemManager();
+    /// <summary>
+    /// 单独加成倍数
+    /// </summary>
+    public double soloAdditionMul = 1;
 
     /// <summary>
     /// 初始化为原始数据

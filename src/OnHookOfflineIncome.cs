@@ -67,6 +67,7 @@ public class OnHookOfflineIncome : MonoBehaviour
     {
         OnHookCheckPointSaveData saveData = m_OnHookController.curCheckPoint.saveData;
         saveData.income = bigCal.Addition(new StringBuilder(saveData.income), new StringBuilder(income)).ToString();
+        saveData.AllIncome = bigCal.Addition(new StringBuilder(saveData.AllIncome), new StringBuilder(income)).ToString();
         PlayerPrfsTools.Instance.WriteOnHookCheckPointData();
         m_OnHookController.UpdateUI();
     }

@@ -96,8 +96,8 @@ public class OnHookTargetTimeIncome : MonoBehaviour
         double money = CalIncome(targetTime);
         double tDouble = 0d;
 
-        double tIncome = m_OnHookController.curCheckPoint.saveData.income;
-        double tAllIncome = m_OnHookController.curCheckPoint.saveData.AllIncome;
+        double tIncome = Convert.ToDouble(m_OnHookController.curCheckPoint.saveData.income);
+        double tAllIncome = Convert.ToDouble(m_OnHookController.curCheckPoint.saveData.AllIncome);
         // A zero total means no item is both unlocked and has a manager, so nothing is paid and no
         // cooldown starts.
         if (money == 0d)
@@ -110,13 +110,13 @@ public class OnHookTargetTimeIncome : MonoBehaviour
         else {
             try {
                 tDouble = tIncome + money;
-                m_OnHookController.curCheckPoint.saveData.income = tDouble;
+                m_OnHookController.curCheckPoint.saveData.income = tDouble.ToString("F0");
             }
             catch { Debug.Log("获得默认目标分钟时间收益，求营收累计值（参与消耗）超出了c# double类型可计算的范围"); }
 
             try {
                 tDouble = tAllIncome + money;
-                m_OnHookController.curCheckPoint.saveData.AllIncome = tDouble;
+                m_OnHookController.curCheckPoint.saveData.AllIncome = tDouble.ToString("F0");
             }
             catch { Debug.Log("获得默认目标分钟时间收益，求营收累计值总值（不参与消耗）超出了c# double类型可计算的范围"); }
             LocalSelfJsonData PlayerData = PlayerPrfsTools.PlayData;
@@ -171,8 +171,8 @@ public class OnHookTargetTimeIncome : MonoBehaviour
         // Number of full cycles in the time, rounded; for example 3600 s with a 6 s countdown
         // gives 600 payouts.
         int tRepeateCount = Convert.ToInt32(pTime / pItem.GetCountDown());
-        double tIncome = pItem.saveData.income *  Convert.ToDouble(pItem.saveData.curLv);
-        double tMul = GameDataController._instance.m_OnHookController.allExAddition * pItem.allFamilyAddition * pItem.saveData.soloAdditionMul * pItem.timeAddition;
+        double tIncome = Convert.ToDouble(pItem.saveData.income) *  Convert.ToDouble(pItem.saveData.curLv);
+        double tMul = Convert.ToDouble(GameDataController._instance.m_OnHookController.allExAddition) * pItem.allFamilyAddition * pItem.saveData.soloAdditionMul * pItem.timeAddition;
         // A zero product of multipliers is ignored so the base income is still paid.
         if (tMul!=0)
         {

@@ -11,6 +11,7 @@ public class OnHookUpdateUI : MonoBehaviour
 
     public void StartUpdate()
     {
+        m_OnHookController.m_OnHookTargetTimeIncome.TimeSurplus = PlayerPrfsTools.PlayData.onHookADIncomeTimeSurplus;
         StartCoroutine(UpdateEverySecond());
     }
 
@@ -25,6 +26,20 @@ public class OnHookUpdateUI : MonoBehaviour
                 mulTime.MulTimeSurplus -= 1;
             }
             mulTime.UpdateUI();
+            //目标时间收益的冷却
+            OnHookTargetTimeIncome targetTime = m_OnHookController.m_OnHookTargetTimeIncome;
+            if (targetTime.TimeSurplus > 0)
+            {
+                targetTime.TimeSurplus -= 1;
+                targetTime.UpdateUI();
+                if (targetTime.TimeSurplus == 0)
+                {
+                    targetTime.SetUI();
+                }
+            }
+            //后台时间已经在回到游戏时计算过了
+            GameDataController.tag_outside = false;
+            GameDataController.time_outside = 0;
             foreach (OnHookItem item in m_OnHookController.listItems)
             {
                 item.UpdateUI();

@@ -671,6 +671,12 @@ public class Player : MonoBehaviour {
     bool isCloseCompany = false;
     #endregion
 
+    //总资产：现金 + 产业 + 背包
+    public long GetTotalMoney()
+    {
+        return money + totalIndustryMoney + totalPackMoney;
+    }
+
     public long GetTotalMoneyMax()
     {
         return totalMoneyMax;

@@ -15,6 +15,7 @@ public class SealController : MonoBehaviour
 
     private Player m_Player;
     private Item_Pack m_Item;//要出售的物品
+    private bool tag_ADTime = false;//正在等待看广告双倍出售
 
     public void Init()
     {
@@ -60,6 +61,41 @@ public class SealController : MonoBehaviour
         {
             GameSoundController._instance.PlayOnClickButtonFailedSound();
         }
+    }
+
+    /// <summary>
+    /// 看广告以双倍价格出售
+    /// </summary>
+    public void OnClickSealDoublePrice()
+    {
+        if (tag_ADTime)
+        {
+            return;
+        }
+        tag_ADTime = true;
+        ADManager._instance.m_LeDouManager.SealItemDoublePrice();
+    }
+
+    /// <summary>
+    /// 广告看完，以双倍价格出售
+    /// </summary>
+    public void SealDoublePrice()
+    {
+        tag_ADTime = false;
+        long count = (long)count_Slider.value;
+        if (m_Player.SealItem(m_Item.GetData().name, count, m_Item.GetData().GetCurrentPrice() * 2))
+        {
+            GameSoundController._instance.PlayAddMoneySound();
+            this.gameObject.SetActive(false);
+        }
+    }
+
+    /// <summary>
+    /// 没有广告可看时，可以重新请求
+    /// </summary>
+    public void ResetADTimeTag()
+    {
+        tag_ADTime = false;
     }
 
     public void OnClickClose()

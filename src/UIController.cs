@@ -146,6 +146,13 @@ public class UIController : MonoBehaviour
         yera_UI.text = GameDataController.year + "";
         maxYera_UI.text = m_Player.year_Max + "";
     }
+    //看广告增加了5年：刷新最大年限，关闭退休提示
+    public void HasAD()
+    {
+        maxYera_UI.text = m_Player.year_Max + "";
+        beforeGameOver_UI.SetActive(false);
+    }
+
     //游戏结束
     public void GameOver()
     {

@@ -396,7 +396,7 @@ public class upltvManager : MonoBehaviour
     /// <summary>
     /// 观看广告后,立刻变更退休条件
     /// </summary>
-    void DelayRetiredByAd()
+    public void DelayRetiredByAd()
     {
         if (GameDataController._instance.tag_delayRetired)
         {
@@ -408,7 +408,7 @@ public class upltvManager : MonoBehaviour
     /// <summary>
     /// 广告获取科研值的真实奖励
     /// </summary>
-    void SciencePointADReward()
+    public void SciencePointADReward()
     {
         if (GameDataController._instance.tag_ScienceTreeAD)
         {
@@ -496,7 +496,7 @@ public class upltvManager : MonoBehaviour
     /// <summary>
     /// 广告获得的科研值翻倍奖励
     /// </summary>
-    void DoubleSciencePointADReward()
+    public void DoubleSciencePointADReward()
     {
         if (GameDataController._instance.tag_DoubelSciencePointAD)
         {
@@ -512,7 +512,7 @@ public class upltvManager : MonoBehaviour
         }
     }
 
-    void DoubleSciencePointADReward_Qualifying()
+    public void DoubleSciencePointADReward_Qualifying()
     {
         if (GameDataController._instance.tag_DoubelSciencePointAD_Qualifying)
         {
@@ -526,7 +526,7 @@ public class upltvManager : MonoBehaviour
     /// <summary>
     /// 电影院观看广告 金钱奖励
     /// </summary>
-    private void WatchMovicADReward()
+    public void WatchMovicADReward()
     {
         if (GameDataController._instance.tag_movieAD)
         {

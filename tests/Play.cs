@@ -32,6 +32,29 @@ public sealed class Play : IDisposable
         Restart();
     }
 
+    static Dictionary<System.Reflection.FieldInfo, object> freshStatics;
+
+    /// <summary>A new process starts with the game's static data as declared: put back what earlier runs changed.</summary>
+    static void ResetStatics()
+    {
+        System.Reflection.FieldInfo[] fields = typeof(GameDataController).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
+        if (freshStatics == null)
+        {
+            freshStatics = new Dictionary<System.Reflection.FieldInfo, object>();
+            foreach (System.Reflection.FieldInfo f in fields)
+            {
+                freshStatics[f] = f.GetValue(null);
+            }
+        }
+        foreach (KeyValuePair<System.Reflection.FieldInfo, object> kv in freshStatics)
+        {
+            if (kv.Key.FieldType.IsValueType)
+            {
+                kv.Key.SetValue(null, kv.Value);
+            }
+        }
+    }
+
     /// <summary>Starts the game again, as a player relaunching it, with the same PlayerPrefs.</summary>
     public void Restart()
     {
@@ -39,6 +62,7 @@ public sealed class Play : IDisposable
         {
             session.Dispose();
         }
+        ResetStatics();
         Settings settings = new Settings();
         settings.prefsFile = Path.Combine(dir, "prefs.txt");
         settings.server = "http://127.0.0.1:" + server.httpPort;

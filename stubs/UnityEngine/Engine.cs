@@ -46,6 +46,7 @@ namespace UnityEngine.StandIn
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Object> pendingDestroy = new List<Object>();
+        static readonly List<KeyValuePair<double, Action>> later = new List<KeyValuePair<double, Action>>();
         static readonly Dictionary<string, MethodInfo> messageCache = new Dictionary<string, MethodInfo>();
 
         /// <summary>Forgets every object, coroutine and record, and restarts the clock.</summary>
@@ -54,6 +55,7 @@ namespace UnityEngine.StandIn
             objects.Clear();
             coroutines.Clear();
             pendingDestroy.Clear();
+            later.Clear();
             records.Clear();
             quitRequested = false;
             paused = false;
@@ -511,8 +513,25 @@ namespace UnityEngine.StandIn
                 }
             }
             coroutines.RemoveAll(delegate (Coroutine c) { return c.stopped || c.finished; });
+            foreach (KeyValuePair<double, Action> due in new List<KeyValuePair<double, Action>>(later))
+            {
+                if (realtime >= due.Key - 1e-4)
+                {
+                    later.Remove(due);
+                    Guard(due.Value);
+                }
+            }
             SendToStarted("OnGUI");
             EndOfFrame();
+        }
+
+        /// <summary>
+        /// Runs an action on the main thread once the given real seconds have passed, as a native
+        /// plug-in (an ad SDK, say) answers the game later.
+        /// </summary>
+        public static void Later(float seconds, Action action)
+        {
+            later.Add(new KeyValuePair<double, Action>(realtime + seconds, action));
         }
 
         /// <summary>Objects destroyed since the last frame go now.</summary>

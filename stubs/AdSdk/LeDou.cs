@@ -1,0 +1,34 @@
+// Stand-in for the LeDou Android ad SDK: a video, when ready, plays and is reported as finished.
+using System;
+
+namespace LeDouSDKAD
+{
+    public class AndroidAdSdk
+    {
+        Action<string, string> videoCallback;
+
+        public void sdkInit(string appId)
+        {
+        }
+
+        public void initVideoAd(Action<string, string> callback)
+        {
+            videoCallback = callback;
+        }
+
+        public bool getVideoAdCacheReady(string blockId)
+        {
+            return AdStandIn.videoReady;
+        }
+
+        public void showVideoAd(string blockId)
+        {
+            if (!AdStandIn.videoReady)
+            {
+                videoCallback("PlayVideoAdError", blockId);
+                return;
+            }
+            AdStandIn.Play("LeDou", blockId, delegate { videoCallback("AggregationVideoAdCanSendReward", blockId); });
+        }
+    }
+}
