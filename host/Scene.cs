@@ -30,6 +30,7 @@ public static partial class Scene
         BuildMain(game);
         BuildOnHook(game);
         BuildAds(game);
+        BuildNet(game);
         BuildLoading(canvas, game);
         BuildStart(canvas);
         Engine.EndScene();

@@ -329,7 +329,7 @@ public class Session : IDisposable
             {
                 return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
             }
-            if (typeof(Object).IsAssignableFrom(t))
+            if (typeof(Object).IsAssignableFrom(t) || t.IsInterface)
             {
                 foreach (GameObject go in Scene.AllObjects())
                 {

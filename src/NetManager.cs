@@ -38,6 +38,8 @@ public class NetManager : MonoBehaviour
     public static Queue<WaitForSend> waitforSend = new Queue<WaitForSend>();
 
     public bool useLocalServer;
+    //获取服务器地址的Host文件
+    public string hostUrl = "http://host.example/cn_Host/m_host.txt";
     public string strLog;
 
     private bool isIniting;
@@ -160,9 +162,7 @@ public class NetManager : MonoBehaviour
         if (!isInit)
         {
 
-            string hosturl = "http://host.example/cn_Host/m_host.txt";
-
-            WWW www = new WWW(hosturl);
+            WWW www = new WWW(hostUrl);
 
             yield return www;
 
@@ -521,9 +521,15 @@ public class NetManager : MonoBehaviour
                         tag = false;
                         Array.Copy(recvData, 0, totalData, nowLen, recvLen);
                         nowLen += recvLen;
+                        continue;
+                    }
+                    else
+                    {
+                        //一次收到不止一个包：按下面拆分
+                        tag = false;
                     }
                 }
-                else
+                if (!tag)
                 {
                     if (totalLen == nowLen + recvLen)
                     {

@@ -22,6 +22,7 @@ public sealed class Play : IDisposable
         this.dir = dir ?? Path.Combine(Path.GetTempPath(), "play-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(this.dir);
         server.httpPort = 0;
+        server.socketPort = 0;
         server.noticeFile = Path.Combine(this.dir, "notice.json");
         File.WriteAllText(server.noticeFile, notice);
         server.Start();
@@ -66,6 +67,8 @@ public sealed class Play : IDisposable
         Settings settings = new Settings();
         settings.prefsFile = Path.Combine(dir, "prefs.txt");
         settings.server = "http://127.0.0.1:" + server.httpPort;
+        NetManager.funcDict.Clear();
+        NetManager.waitforSend.Clear();
         session = new Session(settings);
         Engine.TakeRecords();
     }
