@@ -31,6 +31,7 @@ public static partial class Scene
         BuildOnHook(game);
         BuildAds(game);
         BuildNet(game);
+        BuildScreens(game);
         BuildLoading(canvas, game);
         BuildStart(canvas);
         Engine.EndScene();

@@ -4,11 +4,12 @@ using UnityEngine.UI;
 /// <summary>The screens a player meets first: the start screen, loading, the notice, the sounds.</summary>
 public static partial class Scene
 {
+    static GameSoundController sounds;
     static Transform pageGoods;
     static Transform pageCompany;
     static void BuildSounds(Transform canvas)
     {
-        GameSoundController sounds = Add<GameSoundController>("GameSoundController", canvas);
+        sounds = Add<GameSoundController>("GameSoundController", canvas);
         Fill(sounds);
     }
 

@@ -40,6 +40,9 @@ public class GameDataController : MonoBehaviour
     public bool tag_TestIOS = false;
     #endregion
 
+    //家族影响力条目
+    public static List<FamilyInfluenceItem> FamilyInfluenceItem_Data = new List<FamilyInfluenceItem>();
+
     #region 广告
     //看广告的奖励标志，广告看完后只发放标志已设置的奖励
     [HideInInspector] public bool tag_delayRetired;

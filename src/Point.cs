@@ -11,6 +11,15 @@ public class Content{
     public long point = 0;
 }
 
+/// <summary>
+/// 地址详情
+/// </summary>
+[System.Serializable]
+public class Address_Detail{
+    public string province;
+    public string city;
+}
+
 [System.Serializable]
 public class Point{
     public string x;

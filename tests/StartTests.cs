@@ -206,10 +206,12 @@ public class ScreenPartsTests
                 {
                     continue;
                 }
-                List<string> output = play.Do("GameSoundController." + m.Name);
-                Assert.Single(output, line => line.StartsWith("sound: "));
+                m.Invoke(Play.Get<GameSoundController>(), null);
+                List<UnityEngine.StandIn.Record> played = Engine.TakeRecords().FindAll(r => r.kind == "sound");
+                Assert.Single(played);
             }
-            Assert.Contains("sound: GameSoundController.item_Jade_Sound", play.Do("GameSoundController.PlayOnClickItemSound Jade"));
+            Play.Get<GameSoundController>().PlayOnClickItemSound(ItemName.Jade);
+            Assert.Equal("GameSoundController.item_Jade_Sound", Engine.TakeRecords()[0].text);
         }
     }
 }
