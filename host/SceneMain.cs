@@ -93,18 +93,25 @@ public static partial class Scene
         return row;
     }
 
+    /// <summary>One prefab a goods, in ItemName order: its name, its picture, a click on the row.</summary>
+    static GameObject[] GoodsRows(string name, System.Type script)
+    {
+        GameObject[] rows = new GameObject[itemKeys.Length];
+        for (int i = 0; i < itemKeys.Length; i++)
+        {
+            rows[i] = Row(name, script, itemNames[i]);
+            Component c = rows[i].GetComponent(script);
+            ((Image)script.GetField("itemNameImage_UI").GetValue(c)).sprite = Art("item_" + itemKeys[i]);
+            rows[i].AddComponent<Button>().onClick.AddPersistentListener(c, "OnClick");
+        }
+        return rows;
+    }
+
     static void BuildShop(Transform page)
     {
         ShopController shop = Add<ShopController>("ShopController", page);
         shop.tag = "shop";
-        shop.item_S = new GameObject[itemKeys.Length];
-        for (int i = 0; i < itemKeys.Length; i++)
-        {
-            GameObject row = Row("Item_Shop", typeof(Item_Shop), itemNames[i]);
-            row.GetComponent<Item_Shop>().itemNameImage_UI.sprite = Art("item_" + itemKeys[i]);
-            row.AddComponent<Button>().onClick.AddPersistentListener(row.GetComponent<Item_Shop>(), "OnClick");
-            shop.item_S[i] = row;
-        }
+        shop.item_S = GoodsRows("Item_Shop", typeof(Item_Shop));
         Fill(shop);
         Btn("ShopController.btnBuy", shop.buy_UI.transform, "买入", shop, "OnClickBuy");
         Btn("ShopController.btnClose", shop.buy_UI.transform, "取消", shop, "OnClickClose");
@@ -115,14 +122,7 @@ public static partial class Scene
         GameObject dialogs = Obj("PackDialogs", page);
         PackControl pack = Add<PackControl>("PackControl", page);
         pack.tag = "pack";
-        pack.item_P = new GameObject[itemKeys.Length];
-        for (int i = 0; i < itemKeys.Length; i++)
-        {
-            GameObject row = Row("Item_Pack", typeof(Item_Pack), itemNames[i]);
-            row.GetComponent<Item_Pack>().itemNameImage_UI.sprite = Art("item_" + itemKeys[i]);
-            row.AddComponent<Button>().onClick.AddPersistentListener(row.GetComponent<Item_Pack>(), "OnClick");
-            pack.item_P[i] = row;
-        }
+        pack.item_P = GoodsRows("Item_Pack", typeof(Item_Pack));
         SealController seal = Add<SealController>("SealController", dialogs.transform);
         Fill(seal);
         Btn("SealController.btnSeal", seal.transform, "卖出", seal, "OnClickSeal");

@@ -79,23 +79,28 @@ namespace GameServer
             threads.Add(t);
         }
 
+        /// <summary>The next client, or null once the listener is stopped.</summary>
+        static TcpClient Accept(TcpListener listener)
+        {
+            try
+            {
+                return listener.AcceptTcpClient();
+            }
+            catch (SocketException)
+            {
+                return null;
+            }
+            catch (ObjectDisposedException)
+            {
+                return null;
+            }
+        }
+
         void ServeHttp()
         {
-            while (running)
+            TcpClient client;
+            while (running && (client = Accept(http)) != null)
             {
-                TcpClient client;
-                try
-                {
-                    client = http.AcceptTcpClient();
-                }
-                catch (SocketException)
-                {
-                    return;
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
                 using (client)
                 {
                     try
@@ -149,21 +154,9 @@ namespace GameServer
 
         void ServeGame()
         {
-            while (running)
+            TcpClient client;
+            while (running && (client = Accept(game)) != null)
             {
-                TcpClient client;
-                try
-                {
-                    client = game.AcceptTcpClient();
-                }
-                catch (SocketException)
-                {
-                    return;
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
                 lock (clients)
                 {
                     clients.Add(client);
