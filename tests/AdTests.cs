@@ -6,11 +6,6 @@ using Xunit;
 
 public class AdJobTests
 {
-    static GameDataController Data
-    {
-        get { return GameDataController._instance; }
-    }
-
     [Fact]
     public void FiveMoreYearsByAdFromEachManager()
     {
