@@ -50,21 +50,18 @@ public class OnHookManagerSelect : MonoBehaviour
     }
 
     /// <summary>
-    /// 空闲名额 = 获得的次数 - 已安排的经理 - 委托消耗的名额
+    /// 空闲名额，与委托时计算经理消耗的算法相同；普通经理不需要名额
     /// </summary>
     public int GetFree(LocalSelfJsonData playData, OnHookManager_Type type)
     {
-        switch (type)
+        if (type == OnHookManager_Type.Ordinary)
         {
-            case OnHookManager_Type.Millionaire:
-                return playData.millionaireTime - playData.m_OnHookManagerState.Millionaire - playData.costMillionaire;
-            case OnHookManager_Type.Multimillionaire:
-                return playData.multimillionaireTime - playData.m_OnHookManagerState.Multimillionaire - playData.costMultiMillionaire;
-            case OnHookManager_Type.Billionaire:
-                return playData.oneHundredMillion - playData.m_OnHookManagerState.Billionaire - playData.costBillionaire;
-            default:
-                return 1;
+            return 1;
         }
+        OnHookCalManagerCost cal = new OnHookCalManagerCost();
+        cal.type = type;
+        cal.Init(playData);
+        return cal.surplus;
     }
 
     /// <summary>

@@ -51,16 +51,25 @@ public class SealController : MonoBehaviour
     /// </summary>
     public void OnClickSeal()
     {
-        long count = (long)count_Slider.value;
-        if (m_Player.SealItem(m_Item.GetData().name, count, m_Item.GetData().GetCurrentPrice()))
-        {
-            GameSoundController._instance.PlayAddMoneySound();
-            this.gameObject.SetActive(false);
-        }
-        else
+        if (!Seal(m_Item.GetData().GetCurrentPrice()))
         {
             GameSoundController._instance.PlayOnClickButtonFailedSound();
         }
+    }
+
+    /// <summary>
+    /// 按给定价格卖出选定的数量，成功时关闭窗口
+    /// </summary>
+    private bool Seal(long price)
+    {
+        long count = (long)count_Slider.value;
+        if (m_Player.SealItem(m_Item.GetData().name, count, price))
+        {
+            GameSoundController._instance.PlayAddMoneySound();
+            this.gameObject.SetActive(false);
+            return true;
+        }
+        return false;
     }
 
     /// <summary>
@@ -82,12 +91,7 @@ public class SealController : MonoBehaviour
     public void SealDoublePrice()
     {
         tag_ADTime = false;
-        long count = (long)count_Slider.value;
-        if (m_Player.SealItem(m_Item.GetData().name, count, m_Item.GetData().GetCurrentPrice() * 2))
-        {
-            GameSoundController._instance.PlayAddMoneySound();
-            this.gameObject.SetActive(false);
-        }
+        Seal(m_Item.GetData().GetCurrentPrice() * 2);
     }
 
     /// <summary>
