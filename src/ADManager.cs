@@ -98,6 +98,7 @@ public class ADManager : MonoBehaviour
             GameDataController._instance.tag_OnHookTargetTimeIncomeSpeedUp = false;
             LocalSelfJsonData playData = PlayerPrfsTools.PlayData;
             playData.OnHookSpeedUpTime++;
+            playData.onHookADIncomeTimeSurplus = 0;
             PlayerPrfsTools.Instance.SaveUserData(playData);
             GameDataController._instance.m_OnHookController.m_OnHookTargetTimeIncome.SpeedUp();
         }

@@ -101,13 +101,7 @@ public class OnHookController : MonoBehaviour
 
     private void OnEnable()
     {
-        GameDataController.tag_onMain = false;
         UpdateUI();
-    }
-
-    private void OnDisable()
-    {
-        GameDataController.tag_onMain = true;
     }
 
     /// <summary>

@@ -450,6 +450,7 @@ public class upltvManager : MonoBehaviour
             // as a preview; e.g. after the first ad 300 is granted and "+350" is shown.
             mData.scienceTreeAdTime++;
              m_ADManager.txScienceHit.text = string.Empty + t_num;
+            m_ADManager.m_HintForScienceTreePoint.curPoint = t_num;
             mData.sciencePoint += t_num;
             m_ADManager.txOutsideHit.gameObject.SetActive(false);
             m_ADManager.objScienceHit.SetActive(true);

@@ -98,13 +98,12 @@ public class AdJobTests
             play.Do("LeDouManager.ShowAdOnScienceTree", "wait 3.5");
             Assert.Equal(1150, PlayerPrfsTools.PlayData.sciencePoint);
 
-            Play.Get<HintForScienceTreePoint>().curPoint = 200;
             play.Do("LeDouManager.ShowAdOnDoubleScienceTree", "wait 3.5");
-            Assert.Equal(1350, PlayerPrfsTools.PlayData.sciencePoint);
-            Assert.Equal("科技点翻倍，共获得400", Play.Get<HintForScienceTreePoint>().txMsg.text);
+            Assert.Equal(1650, PlayerPrfsTools.PlayData.sciencePoint);
+            Assert.Equal("科技点翻倍，共获得1000", Play.Get<HintForScienceTreePoint>().txMsg.text);
             Play.Get<QualifyingSettlementController>().rewardPoint = 100;
             play.Do("LeDouManager.ShowAdOnDoubleScienceTree_Qualifying", "wait 3.5");
-            Assert.Equal(1450, PlayerPrfsTools.PlayData.sciencePoint);
+            Assert.Equal(1750, PlayerPrfsTools.PlayData.sciencePoint);
             Assert.Equal(2, PlayerPrfsTools.PlayData.doublePointTimes_AD);
         }
     }
@@ -132,6 +131,9 @@ public class AdJobTests
             play.Do("OnHookTargetTimeIncome.ShowTab", "LeDouManager.GetOnHookTargetTimeIncomeSpeedUp", "wait 3.5");
             Assert.Equal(0f, hook.m_OnHookTargetTimeIncome.TimeSurplus);
             Assert.Equal(1, PlayerPrfsTools.PlayData.OnHookSpeedUpTime);
+            play.Restart();
+            play.EnterOnHook();
+            Assert.Equal(0f, Play.Get<OnHookController>().m_OnHookTargetTimeIncome.TimeSurplus);
 
             play.Do("click OnHookController.btnClose", "UIController.OnClickBeginGame");
             Player p = Play.Player;
@@ -229,7 +231,7 @@ public class AdJobTests
             Assert.InRange(hook.m_OnHookTargetTimeIncome.TimeSurplus, 398f, 400f);
 
             Play.CheckPoint.income = "0";
-            play.Do("click OnHookController.btnClose", "pause", "wait 600", "resume");
+            play.Do("pause", "wait 600", "resume");
             Assert.Equal("2000", Play.CheckPoint.income);
 
             Play.CheckPoint.income = "0";
