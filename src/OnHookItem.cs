@@ -425,12 +425,12 @@ public class OnHookItem : MonoBehaviour
     }
 
     /// <summary>
-    /// 每升10级乘数变成0.2倍；每次升级10的倍数是增加。实现为：每次升级／１０向下取整后ｘ０．２
+    /// 每升10级乘数增加0.2。实现为：1 + 等级／１０向下取整后ｘ０．２
     /// </summary>
     private void SetCountDownMul()
     {
         float temp = Convert.ToSingle(saveData.curLv / 10) * 0.2f;
-        saveData.countDownMul += temp;
+        saveData.countDownMul = 1 + temp;
     }
 
     /// <summary>

@@ -240,6 +240,24 @@ public class OnHookRuleTests
         }
     }
 
+    [Fact]
+    public void EveryTenLevelsSpeedTheCycleUpByTheSameStepAtEachLaunch()
+    {
+        using (Play play = new Play())
+        {
+            play.EnterOnHook();
+            play.Do("OnHookItem#1.Unlock", "OnHookItem#1.ShowManagerSelectTable 1", "OnHookManagerSelect.ChooseManager Ordinary");
+            Play.CheckPoint.listItemSaveData[0].curLv = 33;
+            PlayerPrfsTools.Instance.WriteOnHookCheckPointData();
+            for (int launch = 0; launch < 2; launch++)
+            {
+                play.Restart();
+                play.EnterOnHook();
+                Assert.Equal(3f / 1.6f, Play.Get<OnHookItem>().GetCountDown(), 3);
+            }
+        }
+    }
+
     [Theory]
     [InlineData("999999", "999999")]
     [InlineData("1000000", "1.000M")]
