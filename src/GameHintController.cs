@@ -13,6 +13,7 @@ public class GameHintController : MonoBehaviour
     public Text hint_Text;//提示内容
 
     private List<string> m_HintList = new List<string>();//本回合的提示
+    private bool tag_identity = false;//新一局的身份提示正在显示，首年的物品事件随它一起显示
 
     void Awake()
     {
@@ -25,6 +26,7 @@ public class GameHintController : MonoBehaviour
     public void Init()
     {
         m_HintList.Clear();
+        tag_identity = false;
     }
 
     /// <summary>
@@ -73,6 +75,7 @@ public class GameHintController : MonoBehaviour
                 break;
         }
         ShowAtOnce(str);
+        tag_identity = true;
     }
 
     //健康事件 1-劳累过度，2-资产缩水
@@ -119,7 +122,14 @@ public class GameHintController : MonoBehaviour
     //物品价格事件 isHeight-暴涨，否则暴跌
     public void ShowItemEventHint(string eventStr, bool isHeight)
     {
-        m_HintList.Add(eventStr);
+        if (tag_identity)
+        {
+            hint_Text.text += "\n" + eventStr;
+        }
+        else
+        {
+            m_HintList.Add(eventStr);
+        }
         if (isHeight)
         {
             GameSoundController._instance.PlayEventGoodSound();

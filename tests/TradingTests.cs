@@ -16,6 +16,11 @@ public class TradingJobTests
         using (Play play = new Play())
         {
             play.Do("GameLoadingController.EnterGame");
+            foreach (ItemData item in GameDataController.itemDatas)
+            {
+                item.p_Low = 0;
+                item.p_Height = 100;
+            }
             List<string> output = play.Do("UIController.OnClickBeginGame");
             Player p = Play.Player;
             Assert.Equal(20, GameDataController.year);
@@ -25,7 +30,7 @@ public class TradingJobTests
             Assert.Equal(cash[identity], p.money);
             IdentityController icon = Play.Get<IdentityController>();
             Assert.Same(icon.identity_Sprites[identity], icon.identity_Image.sprite);
-            Assert.Contains(output, line => line.StartsWith("GameHintController.hint_Text: 你"));
+            Assert.Contains(output, line => line.StartsWith("GameHintController.hint_Text: 你") && line.Contains(" | " + GameDataController.itemDatas[0].height_Text));
             Assert.StartsWith("20岁", p.GetPlayerRecord()[0]);
             Assert.Equal(8, Play.Active<Item_Shop>().Count);
             Assert.Equal(5, Play.Active<Industry_Type>().Count);
