@@ -77,7 +77,7 @@ public static partial class Scene
         target.btnLingQu = Btn("OnHookTargetTimeIncome.btnLingQu", target.transform, "领取1小时收益", target, "GetDefaultMinutesIncome");
         target.btnSpeedUp = Btn("OnHookTargetTimeIncome.btnSpeedUp", target.transform, "看广告加速", leDou, "GetOnHookTargetTimeIncomeSpeedUp");
         Fill(target);
-        Btn("OnHookTargetTimeIncome.btnAD", target.transform, "看广告领取", leDou, "GetOnHookTargetTimeIncome");
+        Btn("OnHookTargetTimeIncome.btnAD", target.btnLingQu.transform, "看广告领取", leDou, "GetOnHookTargetTimeIncome");
         Btn("OnHookTargetTimeIncome.btnClose", target.transform, "关闭", target.gameObject, "SetActive", false);
         hook.m_OnHookTargetTimeIncome = target;
         Btn("OnHookController.btnTargetTime", hook.transform, "目标收益", target, "ShowTab");

@@ -20,6 +20,7 @@ public static partial class Scene
 
         GameHintController hint = Add<GameHintController>("GameHintController", screen);
         Fill(hint);
+        hint.hint_Text.transform.SetParent(hint.hint_Obj.transform, false);
         hint.hint_Obj.SetActive(false);
         Btn("GameHintController.btnClose", hint.hint_Obj.transform, "知道了", hint, "CloseHint");
 
@@ -43,6 +44,8 @@ public static partial class Scene
 
         HospitalController hospital = Add<HospitalController>("HospitalController", ui.transform, false);
         Fill(hospital);
+        hospital.cost_UI.transform.SetParent(hospital.hospitalBG_Obj.transform, false);
+        hospital.notNeed_Text.transform.SetParent(hospital.notNeed_Obj.transform, false);
         Btn("HospitalController.btnOK", hospital.hospitalBG_Obj.transform, "治疗", hospital, "OnClickOK");
         Label("HospitalController.notEnough_Obj.label", hospital.notEnough_Obj.transform, "钱不够，无法治疗");
         Btn("HospitalController.btnClose", hospital.transform, "离开", hospital.gameObject, "SetActive", false);
@@ -68,6 +71,7 @@ public static partial class Scene
         begin.onClick.AddPersistentListener(ui.beginGame_UI, "SetActive", false);
         begin.onClick.AddPersistentListener(ui.closeGame_UI, "SetActive", true);
         begin.onClick.AddPersistentListener(ui.gameOver_UI, "SetActive", false);
+        begin.onClick.AddPersistentListener(ui.beforeGameOver_UI, "SetActive", false);
 
         ui.closeGame_UI.SetActive(false);
         Transform bar = ui.closeGame_UI.transform;
@@ -113,6 +117,10 @@ public static partial class Scene
         shop.tag = "shop";
         shop.item_S = GoodsRows("Item_Shop", typeof(Item_Shop));
         Fill(shop);
+        foreach (Component c in new Component[] { shop.buyName_UI, shop.buyPrice_UI, shop.buyCount_Slider, shop.buyCount_UI, shop.buyTotal_UI })
+        {
+            c.transform.SetParent(shop.buy_UI.transform, false);
+        }
         Btn("ShopController.btnBuy", shop.buy_UI.transform, "买入", shop, "OnClickBuy");
         Btn("ShopController.btnClose", shop.buy_UI.transform, "取消", shop, "OnClickClose");
     }
