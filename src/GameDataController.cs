@@ -88,6 +88,20 @@ public class GameDataController : MonoBehaviour
     }
 
     /// <summary>
+    /// 广告没有看完：清除奖励标志，之后看完的广告不再补发这次的奖励；双倍出售可以重新请求
+    /// </summary>
+    public void ClearADRewardTags()
+    {
+        if (tag_sealItemDoublePrice)
+        {
+            m_SealController.ResetADTimeTag();
+        }
+        tag_delayRetired = tag_movieAD = tag_ScienceTreeAD = tag_DoubelSciencePointAD = tag_DoubelSciencePointAD_Qualifying = false;
+        tag_DoubleOfflineIncome = tag_OnHookMulTime = tag_OnHookKeepLv = tag_OnHookTargetTimeIncome = tag_OnHookTargetTimeIncomeSpeedUp = false;
+        tag_getPackRoomAD = tag_sealItemDoublePrice = false;
+    }
+
+    /// <summary>
     /// 读取Resources中的行业和物品数据
     /// </summary>
     void LoadData()

@@ -4,8 +4,8 @@ using LeDouSDKAD;
 
 /// <summary>
 /// Bridges the game's ad requests to the Android ad SDK. Each request sets one reward tag on
-/// GameDataController and shows a video; when the SDK reports back, every reward handler on
-/// ADManager is called and each one is expected to act only if its own tag is set.
+/// GameDataController and shows a video; when the SDK reports the reward earned, every reward
+/// handler on ADManager is called and each one is expected to act only if its own tag is set.
 /// </summary>
 public class LeDouManager : MonoBehaviour
 {
@@ -278,11 +278,10 @@ public class LeDouManager : MonoBehaviour
         {
             return;
         }
-        // Unlike the other requests, this and the following on-hook requests do not set isClicked.
-        // Repeated taps can therefore queue several videos while one is pending.
         if (isRewardReady(sceneid_DoubleOfflineIncome))
         {
             Tracking.Instance.setEvent("event_6");
+            isClicked = true;
 
             GameDataController._instance.tag_DoubleOfflineIncome = true;
             ShowRewardAd(sceneid_DoubleOfflineIncome);
@@ -304,6 +303,7 @@ public class LeDouManager : MonoBehaviour
         if (isRewardReady(sceneid_OnHookMulTime))
         {
             Tracking.Instance.setEvent("event_7");
+            isClicked = true;
 
             GameDataController._instance.tag_OnHookMulTime = true;
             ShowRewardAd(sceneid_OnHookMulTime);
@@ -325,6 +325,7 @@ public class LeDouManager : MonoBehaviour
         if (isRewardReady(sceneid_OnHookEntrustKeepLv))
         {
             Tracking.Instance.setEvent("event_8");
+            isClicked = true;
 
             GameDataController._instance.tag_OnHookKeepLv = true;
             ShowRewardAd(sceneid_OnHookEntrustKeepLv);
@@ -346,6 +347,7 @@ public class LeDouManager : MonoBehaviour
         if (isRewardReady(sceneid_OnHookTargetTimeIncome))
         {
             Tracking.Instance.setEvent("event_9");
+            isClicked = true;
             GameDataController._instance.tag_OnHookTargetTimeIncome = true;
             ShowRewardAd(sceneid_OnHookTargetTimeIncome);
         }
@@ -366,6 +368,7 @@ public class LeDouManager : MonoBehaviour
         if (isRewardReady(sceneid_OnHookTargetTimeIncomeSpeedUp))
         {
             Tracking.Instance.setEvent("event_10");
+            isClicked = true;
 
             GameDataController._instance.tag_OnHookTargetTimeIncomeSpeedUp = true;
             ShowRewardAd(sceneid_OnHookTargetTimeIncomeSpeedUp);
@@ -380,8 +383,8 @@ public class LeDouManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Rewards are granted whether or not the SDK reports the reward as earnable. Every other
-    /// message, including errors, only releases the isClicked latch.
+    /// Rewards are granted only when the SDK reports the reward as earnable. A video closed early
+    /// or failing to play clears the reward tags; every message releases the isClicked latch.
     /// </summary>
     public void VideoAdCallBack(string msg, string blockid)
     {
@@ -393,11 +396,12 @@ public class LeDouManager : MonoBehaviour
         else if (msg == "AggregationVideoAdCannotSendReward")
         {
             isClicked = false;
-            actionForSdkRewardDidGiven();
+            GameDataController._instance.ClearADRewardTags();
         }
         else if(msg== "PlayVideoAdError")
         {
             isClicked = false;
+            GameDataController._instance.ClearADRewardTags();
         }
         else
         {

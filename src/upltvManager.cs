@@ -62,7 +62,7 @@ public class upltvManager : MonoBehaviour
             UPSDK.UPExitAdDidClickCallback = actionForSdkExitAdDidClick;
             UPSDK.UPExitAdDidClickMoreCallback = actionForSdkExitAdDidClickMore;
             UPSDK.UPExitAdOnExitCallback = actionForSdkExitAdOnExit;
-            UPSDK.UPExitAdOnCancelCallback = actionForSdkExitAdOnExit;
+            UPSDK.UPExitAdOnCancelCallback = actionForSdkExitAdDidOnCancel;
         }
         inited = true;
 
@@ -311,6 +311,7 @@ public class upltvManager : MonoBehaviour
     {
         Debug.Log("===> actionForSdkRewardDidAbandon Callback at: " + placeId);
         isClicked = false;
+        GameDataController._instance.ClearADRewardTags();
     }
 
     // 横幅广告被移除回调

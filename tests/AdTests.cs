@@ -282,6 +282,37 @@ public class AdRuleTests
         }
     }
 
+    [Fact]
+    public void AVideoClosedEarlyPaysNothingThenOrWithTheNextAd()
+    {
+        using (Play play = new Play())
+        {
+            play.Begin();
+            Player p = Play.Player;
+            p.money = 100000;
+            play.Do("Item_Shop#7.OnClick", "ShopController.buyCount_Slider = 10", "ShopController.OnClickBuy");
+            int price = GameDataController.itemDatas[6].GetCurrentPrice();
+            long money = p.money;
+            AdStandIn.watchedToEnd = false;
+            try
+            {
+                play.Do("LeDouManager.ShowAdOnPaymentCinema", "wait 3.5", "upltvManager.ShowAdOnPaymentCinema", "wait 3.5");
+                play.Do("Item_Pack.OnClick", "SealController.OnClickSealDoublePrice", "wait 3.5");
+            }
+            finally
+            {
+                AdStandIn.watchedToEnd = true;
+            }
+            Assert.Equal(money, p.money);
+            Assert.Equal(5, GameDataController.movieTime);
+            play.Do("upltvManager.ShowRetireADAtOnce", "wait 3.5", "LeDouManager.ShowRetireADAtOnce", "wait 3.5");
+            Assert.Equal(80, p.year_Max);
+            Assert.Equal(money, p.money);
+            play.Do("SealController.OnClickSealDoublePrice", "wait 3.5");
+            Assert.Equal(money + 10 * price * 2, p.money);
+        }
+    }
+
     [Theory]
     [InlineData(8, 20000)]
     [InlineData(9, 15000)]

@@ -2,10 +2,11 @@
 using System;
 using UnityEngine.StandIn;
 
-/// <summary>Whether a video is ready, and how long a "video" takes before the SDK answers.</summary>
+/// <summary>Whether a video is ready, whether the player watches it to the end, and how long a "video" takes before the SDK answers.</summary>
 public static class AdStandIn
 {
     public static bool videoReady = true;
+    public static bool watchedToEnd = true;
     public static float videoSeconds = 3f;
 
     /// <summary>Plays a stand-in video: recorded, then the SDK's answer comes when it ends.</summary>

@@ -1,4 +1,5 @@
-// Stand-in for the LeDou Android ad SDK: a video, when ready, plays and is reported as finished.
+// Stand-in for the LeDou Android ad SDK: a video, when ready, plays and is reported as finished
+// (or as closed early, with no reward to send).
 using System;
 
 namespace LeDouSDKAD
@@ -28,7 +29,7 @@ namespace LeDouSDKAD
                 videoCallback("PlayVideoAdError", blockId);
                 return;
             }
-            AdStandIn.Play("LeDou", blockId, delegate { videoCallback("AggregationVideoAdCanSendReward", blockId); });
+            AdStandIn.Play("LeDou", blockId, delegate { videoCallback(AdStandIn.watchedToEnd ? "AggregationVideoAdCanSendReward" : "AggregationVideoAdCannotSendReward", blockId); });
         }
     }
 }

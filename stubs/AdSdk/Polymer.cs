@@ -1,5 +1,5 @@
 // Stand-in for the Polymer (UPLTV) ad SDK: the callbacks the game sets, and a reward video that,
-// when ready, opens, is watched to the end (reward given) and closes.
+// when ready, opens, is watched to the end (reward given) or closed early (abandoned), and closes.
 using System;
 
 namespace Polymer
@@ -77,7 +77,14 @@ namespace Polymer
             UPSDK.Call(UPSDK.UPRewardDidOpenCallback, placeId, "open");
             AdStandIn.Play("Polymer", placeId, delegate
             {
-                UPSDK.Call(UPSDK.UPRewardDidGivenCallback, placeId, "given");
+                if (AdStandIn.watchedToEnd)
+                {
+                    UPSDK.Call(UPSDK.UPRewardDidGivenCallback, placeId, "given");
+                }
+                else
+                {
+                    UPSDK.Call(UPSDK.UPRewardDidAbandonCallback, placeId, "abandon");
+                }
                 UPSDK.Call(UPSDK.UPRewardDidCloseCallback, placeId, "close");
             });
         }
