@@ -305,9 +305,10 @@ public class NetManager : MonoBehaviour
 
     List<string> msgList = new List<string>();
 
+    //接收线程添加、主线程读取和移除，都要锁住msgList
     void DistributionMessage(string str)
     {
-        msgList.Add(str);
+        lock (msgList) { msgList.Add(str); }
     }
 
     /// <summary>
@@ -323,7 +324,8 @@ public class NetManager : MonoBehaviour
             {
                 while (msgList.Count > 0)
                 {
-                    string strBuffer = msgList[0];
+                    string strBuffer;
+                    lock (msgList) { strBuffer = msgList[0]; }
                     string funcName = string.Empty;
                     string funcValue = null;
                     try
@@ -357,7 +359,7 @@ public class NetManager : MonoBehaviour
                     }
                     // Removed only after routing, so it stays in the list until it has been
                     // handled.
-                    msgList.RemoveAt(0);
+                    lock (msgList) { msgList.RemoveAt(0); }
                 }
             }
 
@@ -487,16 +489,24 @@ public class NetManager : MonoBehaviour
         bool tag = true;
         SocketConnet();
         byte[] totalData = new byte[30 * 1024]; ;
+        //上一个包之后剩下的字节：包头不完整，或不止一个包
+        byte[] leftData = new byte[30 * 1024];
+        int leftLen = 0;
         while (true)
         {
             recvData = new byte[30 * 1024];
-            recvLen = socket.Receive(recvData);//接收数据
+            Array.Copy(leftData, recvData, leftLen);
+            // Left bytes holding a whole packet are split first; otherwise new bytes follow them.
+            bool whole = leftLen >= 4 && bytesToInt(recvData, 0) <= leftLen;
+            recvLen = whole ? leftLen : socket.Receive(recvData, leftLen, recvData.Length - leftLen, SocketFlags.None);//接收数据
             if (recvLen == 0)//当服务器关闭的时候
             {
                 SocketConnet();
                 Thread.Sleep(10);
                 continue;
             }
+            if (!whole) recvLen += leftLen;
+            leftLen = 0;
             try
             {
                 if (tag)
@@ -563,7 +573,14 @@ public class NetManager : MonoBehaviour
                         Array.Copy(tt, 0, byts, 0, 4);
                         totalLen = bytesToInt(byts, 0);
                         print(totalLen);
-                        if (!IsValidPackageLength(totalLen))
+                        if (dd < 4 || totalLen < dd)
+                        {
+                            //包头不完整或剩下不止一个包：下一轮从头拆
+                            Array.Copy(tt, leftData, dd);
+                            leftLen = dd;
+                            totalLen = 0;
+                        }
+                        else if (!IsValidPackageLength(totalLen))
                         {
                             totalLen = 0;
                         }

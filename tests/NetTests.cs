@@ -172,6 +172,17 @@ public class NetRuleTests
             play.server.Push(restAndB);
             Assert.Equal(new[] { "server: heart_beat_rsp A", "server: project_rsp B" }, Replies(play, 2));
 
+            byte[] c = Packet("[\"heart_beat_rsp\",\"" + new string('C', 300) + "\"]");
+            string cReply = "server: heart_beat_rsp " + new string('C', 300);
+            play.server.Push(Join(a, b, c));
+            Assert.Equal(new[] { "server: heart_beat_rsp A", "server: project_rsp B", cReply }, Replies(play, 3));
+            play.server.Push(Join(a, new byte[] { c[0] }));
+            Thread.Sleep(100);
+            byte[] restOfC = new byte[c.Length - 1];
+            Array.Copy(c, 1, restOfC, 0, restOfC.Length);
+            play.server.Push(restOfC);
+            Assert.Equal(new[] { "server: heart_beat_rsp A", cReply }, Replies(play, 2));
+
             byte[] tooLong = new byte[9];
             BitConverter.GetBytes(40000).CopyTo(tooLong, 0);
             play.server.Push(tooLong);
@@ -189,6 +200,16 @@ public class NetRuleTests
         packet[4] = 2;
         body.CopyTo(packet, 5);
         return packet;
+    }
+
+    static byte[] Join(params byte[][] parts)
+    {
+        List<byte> all = new List<byte>();
+        foreach (byte[] part in parts)
+        {
+            all.AddRange(part);
+        }
+        return all.ToArray();
     }
 
     static List<string> Replies(Play play, int count)
