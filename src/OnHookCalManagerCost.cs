@@ -36,14 +36,16 @@ public class OnHookCalManagerCost
 
 	public void Cal(int pTargetNum)
 	{
-		// Example: target 5 with 3 free pays 3 here and passes 2 to the next tier.
-		int num = pTargetNum - surplus;
+		// Example: target 5 with 3 free pays 3 here and passes 2 to the next tier. A negative free
+		// count pays nothing.
+		int free = surplus > 0 ? surplus : 0;
+		int num = pTargetNum - free;
 		if (num <= 0)
 		{
 			factCost = pTargetNum;
 			return;
 		}
-		factCost = surplus;
+		factCost = free;
 		// With no next tier the rest stays unpaid, so the summed factCost is less than the target.
 		if (nextCal != null)
 		{

@@ -112,10 +112,10 @@ public class OnHookCheckPoint
         for (int i = 0; i < listItems.Count; i++)
         {
             OnHookItem item = listItems[i];
-            // With exactly one item, i + 1 is out of range. With none, the loop does nothing.
+            // With exactly one item it has no next item. With none, the loop does nothing.
             if (i == 0)
             {
-                item.nextItem = listItems[i + 1];
+                item.nextItem = listItems.Count > 1 ? listItems[i + 1] : null;
             }
             else if (i == listItems.Count - 1) /////处理最后一个item关联
             {

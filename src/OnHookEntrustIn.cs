@@ -69,10 +69,10 @@ public class OnHookEntrustIn : MonoBehaviour
 		{
 			LocalSelfJsonData playData = PlayerPrfsTools.PlayData;
 			// Free tokens per tier are total earned minus those placed in manager state minus
-			// those already spent.
-			int num = playData.millionaireTime - playData.m_OnHookManagerState.Millionaire - playData.costMillionaire;
-			int num2 = playData.multimillionaireTime - playData.m_OnHookManagerState.Multimillionaire - playData.costMultiMillionaire;
-			int num3 = playData.oneHundredMillion - playData.m_OnHookManagerState.Billionaire - playData.costBillionaire;
+			// those already spent, and never below zero.
+			int num = System.Math.Max(0, playData.millionaireTime - playData.m_OnHookManagerState.Millionaire - playData.costMillionaire);
+			int num2 = System.Math.Max(0, playData.multimillionaireTime - playData.m_OnHookManagerState.Multimillionaire - playData.costMultiMillionaire);
+			int num3 = System.Math.Max(0, playData.oneHundredMillion - playData.m_OnHookManagerState.Billionaire - playData.costBillionaire);
 			// Higher tiers can pay for lower costs, so the millionaire cost counts all three
 			// tiers, e.g. 2+1+3 = 6.
 			int num4 = num + num2 + num3;
@@ -240,7 +240,7 @@ public class OnHookEntrustIn : MonoBehaviour
 		}
 		// Default asks for confirmation first, the ad path waits for the ad callback, and diamonds
 		// pay right away.
-		if (tag_CanEntrust)
+		if (tag_CanEntrust && result)
 		{
 			switch (m_OnHookEntrustIn_Type)
 			{
@@ -260,6 +260,10 @@ public class OnHookEntrustIn : MonoBehaviour
 		if (!tag_CanEntrust)
 		{
 			id = "tx_code_OnHookCantEntrustLight";
+		}
+		else if (!result)
+		{
+			id = "tx_code_OnHookCantEntrustManager";
 		}
 		string text = string.Format(LanguageController.GetText(id));
 		MainHintController._instance.ShowMainOtherHint(text, state: false);

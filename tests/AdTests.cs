@@ -171,6 +171,14 @@ public class AdJobTests
             Assert.Equal("3", entrust.txLastLight.text);
             Assert.Null(entrust.imgDefault.material);
             Assert.Same(entrust.spLightEntrust, hook.img_entrust.sprite);
+            Assert.Contains("MainHintController.txHint: 经理名额不足，还不能委托", play.Do("OnHookEntrustIn.EntrustIn_Default"));
+            Assert.False(entrust.objDefaultAsk.activeSelf);
+            LocalSelfJsonData tokens = PlayerPrfsTools.PlayData;
+            tokens.costMillionaire = 1;
+            tokens.multimillionaireTime = 2;
+            PlayerPrfsTools.Instance.SaveUserData(tokens);
+            play.Do("OnHookEntrustIn.ShowEntrustTab");
+            Assert.Equal("<color=#437C1C>百万富翁经理 2/2</color>", entrust.txEntrustAsk_manager.text);
             play.Do("OnHookEntrustIn.EntrustIn_Default");
             Assert.True(entrust.objDefaultAsk.activeSelf);
             output = play.Do("OnHookEntrustIn.EntrustInReward_Default");
@@ -348,6 +356,10 @@ public class AdRuleTests
         million.Init(data);
         million.Cal(9);
         Assert.Equal(2 + 2 + 1, million.factCost + multi.factCost + billion.factCost);
+        data.costMillionaire = 3;
+        million.Init(data);
+        million.Cal(2);
+        Assert.Equal(new[] { 0, 2, 0 }, new[] { million.factCost, multi.factCost, billion.factCost });
     }
 
     [Fact]

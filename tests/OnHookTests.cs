@@ -258,6 +258,18 @@ public class OnHookRuleTests
         }
     }
 
+    [Fact]
+    public void AStageWithOneSavedItemIsSetUp()
+    {
+        using (Play play = new Play())
+        {
+            Play.CheckPoint.listItemSaveData.RemoveRange(1, Play.CheckPoint.listItemSaveData.Count - 1);
+            Assert.DoesNotContain(play.EnterOnHook(), line => line.StartsWith("error:"));
+            play.Do("OnHookItem#1.Unlock");
+            Assert.True(Play.CheckPoint.listItemSaveData[0].tag_unlock);
+        }
+    }
+
     [Theory]
     [InlineData("999999", "999999")]
     [InlineData("1000000", "1.000M")]
