@@ -74,14 +74,14 @@ public class Player : MonoBehaviour {
 
         int type = 0;//0-屌丝，1-中产阶级，2-有资产的富二代；
 
-        // P is between 0 and 99. The default values give a 5% Difficult range (0 to 4) and a 9%
-        // simple range (91 to 99), because the upper test uses a strict greater-than.
+        // P is between 0 and 99. The default values give a 5% Difficult range (0 to 4) and a 10%
+        // simple range (90 to 99).
         if (P < difficult_P)
         {
             type = 0;
             m_Identity = Identity.Difficult;
         }
-        else if (P > 100 - simple_P)
+        else if (P >= 100 - simple_P)
         {
             type = 2;
             m_Identity = Identity.simple;
@@ -237,9 +237,9 @@ public class Player : MonoBehaviour {
         {
             long leftCount = m_Items[t_index].count - count;
 
-            // leftCount is at most count only when the sold amount is zero or more. If more units
-            // are sold than are held, the else-branch removes the whole entry, yet cash and
-            // item_CurrentCount still change by the full requested count.
+            // leftCount is at most count only when the sold amount is zero or more. Selling all the
+            // units held, or more, takes the else-branch: it removes the whole entry and pays only
+            // for the units held.
             if (leftCount > 0 && leftCount <= m_Items[t_index].count)
             {
                 m_Items[t_index].count = leftCount;
@@ -255,6 +255,7 @@ public class Player : MonoBehaviour {
             }
             else if (leftCount <= 0)
             {
+                count = m_Items[t_index].count;
                 m_Items.RemoveAt(t_index);
                 money += count * sealPrice;
                 item_CurrentCount -= count;
@@ -332,14 +333,13 @@ public class Player : MonoBehaviour {
         {
             long income = m_IndustryBuyData[i].CalculateIncome();
             // Every industry's income is added to money, including zero or negative amounts. Only
-            // positive dividends are added to the text. Consecutive entries are appended without
-            // any separator between them.
+            // positive dividends are added to the text, one a line.
             money += income;
 
             if (income > 0)
             {
                 string incomeStr = m_IndustryBuyData[i].m_Data.name + "获得分红：\n" + income;
-                str += incomeStr;
+                str += (str == string.Empty ? string.Empty : "\n") + incomeStr;
             }
         }
 

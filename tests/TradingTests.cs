@@ -389,8 +389,8 @@ public class TradingRuleTests
             Assert.Equal(6, p.GetItemCurrentCount());
             Assert.Equal(60, FirstRow(play).totalMoney);
             Assert.True(p.SealItem(seeds.name, 9, 30));
-            Assert.Equal(20 + 270, p.money);
-            Assert.Equal(-3, p.GetItemCurrentCount());
+            Assert.Equal(20 + 180, p.money);
+            Assert.Equal(0, p.GetItemCurrentCount());
             Assert.False(p.SealItem(seeds.name, 1, 30));
         }
     }
