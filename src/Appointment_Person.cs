@@ -144,11 +144,11 @@ public abstract class Appointment_Person
             objBtn.transform.GetChild(1).GetComponent<Text>().text = curGoodFeeling + string.Empty;
         }
         // Persons not marked "defalut" are hidden again on reset and must meet their appear
-        // condition anew; objBtn must not be null here.
+        // condition anew; the button is hidden only once it is assigned.
         if (appearWords != "defalut")
         {
             tag_Show = false;
-            objBtn.SetActive(false);
+            if (objBtn != null) objBtn.SetActive(false);
         }
     }
     /// <summary>
