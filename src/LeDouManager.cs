@@ -393,12 +393,7 @@ public class LeDouManager : MonoBehaviour
             isClicked = false;
             actionForSdkRewardDidGiven();
         }
-        else if (msg == "AggregationVideoAdCannotSendReward")
-        {
-            isClicked = false;
-            GameDataController._instance.ClearADRewardTags();
-        }
-        else if(msg== "PlayVideoAdError")
+        else if (msg == "AggregationVideoAdCannotSendReward" || msg== "PlayVideoAdError")
         {
             isClicked = false;
             GameDataController._instance.ClearADRewardTags();

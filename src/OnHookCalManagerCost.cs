@@ -28,6 +28,11 @@ public class OnHookCalManagerCost
 			surplus = ls.oneHundredMillion - ls.m_OnHookManagerState.Billionaire - ls.costBillionaire;
 			break;
 		}
+		// A tier with more placed or spent than earned has none free.
+		if (surplus < 0)
+		{
+			surplus = 0;
+		}
 		if (nextCal != null)
 		{
 			nextCal.Init(ls);
@@ -36,16 +41,14 @@ public class OnHookCalManagerCost
 
 	public void Cal(int pTargetNum)
 	{
-		// Example: target 5 with 3 free pays 3 here and passes 2 to the next tier. A negative free
-		// count pays nothing.
-		int free = surplus > 0 ? surplus : 0;
-		int num = pTargetNum - free;
+		// Example: target 5 with 3 free pays 3 here and passes 2 to the next tier.
+		int num = pTargetNum - surplus;
 		if (num <= 0)
 		{
 			factCost = pTargetNum;
 			return;
 		}
-		factCost = free;
+		factCost = surplus;
 		// With no next tier the rest stays unpaid, so the summed factCost is less than the target.
 		if (nextCal != null)
 		{

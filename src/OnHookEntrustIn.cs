@@ -68,11 +68,11 @@ public class OnHookEntrustIn : MonoBehaviour
 		if (!(onHookCheckPoint == null))
 		{
 			LocalSelfJsonData playData = PlayerPrfsTools.PlayData;
-			// Free tokens per tier are total earned minus those placed in manager state minus
-			// those already spent, and never below zero.
-			int num = System.Math.Max(0, playData.millionaireTime - playData.m_OnHookManagerState.Millionaire - playData.costMillionaire);
-			int num2 = System.Math.Max(0, playData.multimillionaireTime - playData.m_OnHookManagerState.Multimillionaire - playData.costMultiMillionaire);
-			int num3 = System.Math.Max(0, playData.oneHundredMillion - playData.m_OnHookManagerState.Billionaire - playData.costBillionaire);
+			// Free tokens per tier, counted by the same calculators that pay the entrust cost.
+			m_OnHookController.listCalManCost[0].Init(playData);
+			int num = m_OnHookController.listCalManCost[0].surplus;
+			int num2 = m_OnHookController.listCalManCost[1].surplus;
+			int num3 = m_OnHookController.listCalManCost[2].surplus;
 			// Higher tiers can pay for lower costs, so the millionaire cost counts all three
 			// tiers, e.g. 2+1+3 = 6.
 			int num4 = num + num2 + num3;
