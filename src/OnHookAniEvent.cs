@@ -10,8 +10,7 @@ public class OnHookAniEvent : MonoBehaviour
 	/// </summary>
 	public void AfterEntrust()
 	{
-		string text = string.Format(LanguageController.GetText("tx_code_OnHookCheckEntrustSuccessful"), MoneyFormat.Default(GameDataController._instance.m_OnHookController.curCheckPoint.GetFormerAddition()));
-		MainHintController._instance.ShowMainOtherHint(text, true);
+		MainHintController._instance.ShowMainOtherHint(string.Format(LanguageController.GetText("tx_code_OnHookCheckEntrustSuccessful"), MoneyFormat.Default(GameDataController._instance.m_OnHookController.curCheckPoint.GetFormerAddition())), true);
 		MainHintController._instance.ShowHintText();
 		objEntrustAni.SetActive(false);
 	}

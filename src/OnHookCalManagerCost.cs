@@ -42,8 +42,8 @@ public class OnHookCalManagerCost
 	public void Cal(int pTargetNum)
 	{
 		// Example: target 5 with 3 free pays 3 here and passes 2 to the next tier.
-		int num = pTargetNum - surplus;
-		if (num <= 0)
+		int tRest = pTargetNum - surplus;
+		if (tRest <= 0)
 		{
 			factCost = pTargetNum;
 			return;
@@ -52,7 +52,7 @@ public class OnHookCalManagerCost
 		// With no next tier the rest stays unpaid, so the summed factCost is less than the target.
 		if (nextCal != null)
 		{
-			nextCal.Cal(num);
+			nextCal.Cal(tRest);
 		}
 	}
 }

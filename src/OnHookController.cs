@@ -223,30 +223,29 @@ public class OnHookController : MonoBehaviour
 
     private void ShowUpgradeStepping()
     {
-        string num = string.Empty;
+        string stepping = string.Empty;
         switch (curUpgradeStepping_Type)
         {
             case OnHookUpgradeSteppint_Type.None:
-                num = "1";
+                stepping = "1";
                 break;
             case OnHookUpgradeSteppint_Type.One:
-                num = "1";
+                stepping = "1";
                 break;
             case OnHookUpgradeSteppint_Type.Ten:
-                num = "10";
+                stepping = "10";
                 break;
             case OnHookUpgradeSteppint_Type.Hundred:
-                num = "100";
+                stepping = "100";
                 break;
             case OnHookUpgradeSteppint_Type.Max:
-                num = "MAX";
+                stepping = "MAX";
                 break;
             default:
-                num = "1";
+                stepping = "1";
                 break;
         }
-        string res = string.Format(LanguageController.GetText("tx_code_OnHookUpgradeStepping"), num);
-        txUpgradeStepping.text = res;
+        txUpgradeStepping.text = string.Format(LanguageController.GetText("tx_code_OnHookUpgradeStepping"), stepping);
     }
 
     private void UpdateUpgradeStepping()
@@ -470,8 +469,7 @@ public class OnHookController : MonoBehaviour
 
         for (int i = 0; i < listNumFormat.Count; i++)
         {
-            int key = i;
-            dicNumFormat.Add(key, listChar[i]);
+            dicNumFormat.Add(i, listChar[i]);
         }
 
     }

@@ -70,96 +70,94 @@ public class OnHookEntrustIn : MonoBehaviour
 			LocalSelfJsonData playData = PlayerPrfsTools.PlayData;
 			// Free tokens per tier, counted by the same calculators that pay the entrust cost.
 			m_OnHookController.listCalManCost[0].Init(playData);
-			int num = m_OnHookController.listCalManCost[0].surplus;
-			int num2 = m_OnHookController.listCalManCost[1].surplus;
-			int num3 = m_OnHookController.listCalManCost[2].surplus;
+			int freeMillionaire = m_OnHookController.listCalManCost[0].surplus;
+			int freeMultimillionaire = m_OnHookController.listCalManCost[1].surplus;
+			int freeBillionaire = m_OnHookController.listCalManCost[2].surplus;
 			// Higher tiers can pay for lower costs, so the millionaire cost counts all three
 			// tiers, e.g. 2+1+3 = 6.
-			int num4 = num + num2 + num3;
-			int num5 = num2 + num3;
-			string text = "#FD8686";
-			string text2 = "#437C1C";
-			string text3 = string.Empty;
-			string text4 = string.Empty;
-			string empty = string.Empty;
-			string text5 = string.Empty;
-			string pString = string.Empty;
-			bool flag = false;
+			int freeForMillionaire = freeMillionaire + freeMultimillionaire + freeBillionaire;
+			int freeForMultimillionaire = freeMultimillionaire + freeBillionaire;
+			string colorNotEnough = "#FD8686";
+			string colorEnough = "#437C1C";
+			string millionaireText = string.Empty;
+			string multimillionaireText = string.Empty;
+			string billionaireText = string.Empty;
+			string textColor = string.Empty;
+			string askText = string.Empty;
+			bool hasEnough = false;
 			// A zero cost means that tier is not needed for this stage and gets no text.
 			if (onHookCheckPoint.oriData.costMillionaire != 0)
 			{
-				if (num4 >= onHookCheckPoint.oriData.costMillionaire)
+				if (freeForMillionaire >= onHookCheckPoint.oriData.costMillionaire)
 				{
-					text5 = text2;
-					flag = true;
+					textColor = colorEnough;
+					hasEnough = true;
 				}
 				else
 				{
-					text5 = text;
+					textColor = colorNotEnough;
 				}
-				text3 = string.Format(LanguageController.GetText("tx_code_OnHookEntrustMilionaire"), text5, num4, onHookCheckPoint.oriData.costMillionaire);
+				millionaireText = string.Format(LanguageController.GetText("tx_code_OnHookEntrustMilionaire"), textColor, freeForMillionaire, onHookCheckPoint.oriData.costMillionaire);
 			}
 			if (onHookCheckPoint.oriData.costMultiMmillionaire != 0)
 			{
-				if (num5 >= onHookCheckPoint.oriData.costMultiMmillionaire)
+				if (freeForMultimillionaire >= onHookCheckPoint.oriData.costMultiMmillionaire)
 				{
-					text5 = text2;
-					flag = true;
+					textColor = colorEnough;
+					hasEnough = true;
 				}
 				else
 				{
-					text5 = text;
+					textColor = colorNotEnough;
 				}
-				text4 = string.Format(LanguageController.GetText("tx_code_OnHookEntrustMultiMilionaire"), text5, num5, onHookCheckPoint.oriData.costMultiMmillionaire);
+				multimillionaireText = string.Format(LanguageController.GetText("tx_code_OnHookEntrustMultiMilionaire"), textColor, freeForMultimillionaire, onHookCheckPoint.oriData.costMultiMmillionaire);
 			}
 			if (onHookCheckPoint.oriData.costBillionaire != 0)
 			{
-				if (num3 >= onHookCheckPoint.oriData.costBillionaire)
+				if (freeBillionaire >= onHookCheckPoint.oriData.costBillionaire)
 				{
-					text5 = text2;
-					flag = true;
+					textColor = colorEnough;
+					hasEnough = true;
 				}
 				else
 				{
-					text5 = text;
+					textColor = colorNotEnough;
 				}
-				empty = string.Format(LanguageController.GetText("tx_code_OnHookEntrustBilionaire"), text5, num3, onHookCheckPoint.oriData.costBillionaire);
+				billionaireText = string.Format(LanguageController.GetText("tx_code_OnHookEntrustBilionaire"), textColor, freeBillionaire, onHookCheckPoint.oriData.costBillionaire);
 			}
 			// Parts are joined with single spaces and only non-empty ones are added.
-			if (text3 != string.Empty)
+			if (millionaireText != string.Empty)
 			{
-				pString += text3;
+				askText += millionaireText;
 			}
-			if (text4 != string.Empty)
+			if (multimillionaireText != string.Empty)
 			{
-				if (pString != string.Empty)
+				if (askText != string.Empty)
 				{
-					pString += " ";
+					askText += " ";
 				}
-				pString += text4;
+				askText += multimillionaireText;
 			}
-			if (empty != string.Empty)
+			if (billionaireText != string.Empty)
 			{
-				if (pString != string.Empty)
+				if (askText != string.Empty)
 				{
-					pString += " ";
+					askText += " ";
 				}
-				pString += empty;
+				askText += billionaireText;
 			}
-			txEntrustAsk_manager.text = pString;
+			txEntrustAsk_manager.text = askText;
 			txFormerLight.text = MoneyFormat.Default(onHookCheckPoint.saveData.formerLight.ToString());
-			string text6 = string.Format(LanguageController.GetText("tx_code_OnHookCheckPointAddition"), MoneyFormat.Default(onHookCheckPoint.GetFormerAddition()));
-			txFormerAddition.text = text6;
+			txFormerAddition.text = string.Format(LanguageController.GetText("tx_code_OnHookCheckPointAddition"), MoneyFormat.Default(onHookCheckPoint.GetFormerAddition()));
 			txLastLight.text = MoneyFormat.Default(onHookCheckPoint.GetLastLight());
-			string text7 = string.Format(LanguageController.GetText("tx_code_OnHookCheckPointAddition"), MoneyFormat.Default(onHookCheckPoint.GetLastAddition()));
-			txLastAddition.text = text7;
+			txLastAddition.text = string.Format(LanguageController.GetText("tx_code_OnHookCheckPointAddition"), MoneyFormat.Default(onHookCheckPoint.GetLastAddition()));
 			bool tag_CanEntrust = false;
 			double formerLight = onHookCheckPoint.saveData.formerLight;
 			double lastLight = onHookCheckPoint.GetLastLight();
-			double num6 = lastLight - formerLight;
+			double lightGain = lastLight - formerLight;
 			// Reset is only allowed when the last light beats the saved former light by more than
 			// 1.
-			if (num6 > 1.0)
+			if (lightGain > 1.0)
 			{
 				tag_CanEntrust = true;
 			}
@@ -189,58 +187,58 @@ public class OnHookEntrustIn : MonoBehaviour
 		// others.
 		m_OnHookController.listCalManCost[0].Init(playData);
 		OnHookManager_Type onHookManager_Type = OnHookManager_Type.None;
-		int pTargetNum = 0;
+		int targetNum = 0;
 		// Only the first non-zero cost is charged, in order millionaire, multimillionaire,
 		// billionaire.
 		if (curCheckPoint.oriData.costMillionaire > 0)
 		{
 			onHookManager_Type = OnHookManager_Type.Millionaire;
-			pTargetNum = curCheckPoint.oriData.costMillionaire;
+			targetNum = curCheckPoint.oriData.costMillionaire;
 		}
 		else if (curCheckPoint.oriData.costMultiMmillionaire > 0)
 		{
 			onHookManager_Type = OnHookManager_Type.Multimillionaire;
-			pTargetNum = curCheckPoint.oriData.costMultiMmillionaire;
+			targetNum = curCheckPoint.oriData.costMultiMmillionaire;
 		}
 		else if (curCheckPoint.oriData.costBillionaire > 0)
 		{
 			onHookManager_Type = OnHookManager_Type.Billionaire;
-			pTargetNum = curCheckPoint.oriData.costBillionaire;
+			targetNum = curCheckPoint.oriData.costBillionaire;
 		}
 		switch (onHookManager_Type)
 		{
 		case OnHookManager_Type.Millionaire:
-			m_OnHookController.listCalManCost[0].Cal(pTargetNum);
+			m_OnHookController.listCalManCost[0].Cal(targetNum);
 			break;
 		case OnHookManager_Type.Multimillionaire:
-			m_OnHookController.listCalManCost[1].Cal(pTargetNum);
+			m_OnHookController.listCalManCost[1].Cal(targetNum);
 			break;
 		case OnHookManager_Type.Billionaire:
-			m_OnHookController.listCalManCost[2].Cal(pTargetNum);
+			m_OnHookController.listCalManCost[2].Cal(targetNum);
 			break;
 		}
-		int num = 0;
+		int factCostSum = 0;
 		// Sum of what each tier can pay; equals the target only when free tokens cover it.
 		foreach (OnHookCalManagerCost item in m_OnHookController.listCalManCost)
 		{
-			num += item.factCost;
+			factCostSum += item.factCost;
 		}
-		bool result = false;
-		if (num == pTargetNum)
+		bool managerEnough = false;
+		if (factCostSum == targetNum)
 		{
-			result = true;
+			managerEnough = true;
 		}
 		bool tag_CanEntrust = false;
 		double formerLight = curCheckPoint.saveData.formerLight;
 		double lastLight = curCheckPoint.GetLastLight();
-		double num2 = lastLight - formerLight;
-		if (num2 > 1.0)
+		double lightGain = lastLight - formerLight;
+		if (lightGain > 1.0)
 		{
 			tag_CanEntrust = true;
 		}
 		// Default asks for confirmation first, the ad path waits for the ad callback, and diamonds
 		// pay right away.
-		if (tag_CanEntrust && result)
+		if (tag_CanEntrust && managerEnough)
 		{
 			switch (m_OnHookEntrustIn_Type)
 			{
@@ -261,12 +259,11 @@ public class OnHookEntrustIn : MonoBehaviour
 		{
 			id = "tx_code_OnHookCantEntrustLight";
 		}
-		else if (!result)
+		else if (!managerEnough)
 		{
 			id = "tx_code_OnHookCantEntrustManager";
 		}
-		string text = string.Format(LanguageController.GetText(id));
-		MainHintController._instance.ShowMainOtherHint(text, state: false);
+		MainHintController._instance.ShowMainOtherHint(string.Format(LanguageController.GetText(id)), state: false);
 		MainHintController._instance.ShowHintText();
 	}
 
@@ -329,9 +326,9 @@ public class OnHookEntrustIn : MonoBehaviour
 	public void EntrustInReward_Diamond()
 	{
 		// Fixed diamond price for this path.
-		int num = 10;
+		int needDiamond = 10;
 		LocalSelfJsonData playData = PlayerPrfsTools.PlayData;
-		if (playData.diamond < num)
+		if (playData.diamond < needDiamond)
 		{
 			MainHintController._instance.ShowMainOtherHint(LanguageController.GetText("tx_code_heirloomNotEnoughDiamond"), state: false);
 			MainHintController._instance.ShowHintText();
@@ -340,7 +337,7 @@ public class OnHookEntrustIn : MonoBehaviour
 		{
 			// Diamonds are taken and saved before the reset, so the reset is paid for even if a
 			// later step fails.
-			playData.diamond -= num;
+			playData.diamond -= needDiamond;
 			PlayerPrfsTools.Instance.SaveUserData(playData);
 			GameDataController._instance.m_GameStrartController.ShowDiamond();
 			m_OnHookEntrustIn_Type = OnHookEntrustIn_Type.Diamond;

@@ -131,7 +131,6 @@ public class OnHookGuid : MonoBehaviour
     {
         // When no step is passed, the saved current step is used, so text always matches the step
         // being shown.
-        string tStr = string.Empty;
         OnHookGuidStep tType = OnHookGuidStep.None;
         if (step != OnHookGuidStep.None)
         {
@@ -144,9 +143,8 @@ public class OnHookGuid : MonoBehaviour
         }
         // The key is built from the step's integer value, so reordering or renumbering enum
         // members changes which text is loaded.
-        string tPos = "tx_code_OnHookGuidStep" + Convert.ToInt32(tType);
-        tStr = LanguageController.GetText(tPos);
-        return tStr;
+        string tKey = "tx_code_OnHookGuidStep" + Convert.ToInt32(tType);
+        return LanguageController.GetText(tKey);
     }
 
     /// <summary>
@@ -165,8 +163,7 @@ public class OnHookGuid : MonoBehaviour
         // The mask name must exist as a key in the guide icon dictionary, otherwise the lookup in
         // UseStep_* throws.
         maskName = "mask_OnHook_1";
-        Button btn = m_OnHookController.listItems[0].btn_unlock;
-        UseStep_LU(btn);
+        UseStep_LU(m_OnHookController.listItems[0].btn_unlock);
     }
 
     /// <summary>
@@ -175,8 +172,7 @@ public class OnHookGuid : MonoBehaviour
     private void Step3()
     {
         maskName = "mask_OnHook_2";
-        Button btn = m_OnHookController.listItems[0].btn_manager1;
-        UseStep_LU(btn);
+        UseStep_LU(m_OnHookController.listItems[0].btn_manager1);
     }
 
     /// <summary>
@@ -219,8 +215,7 @@ public class OnHookGuid : MonoBehaviour
         // Steps 7 to 10 reuse the same target and mask; only the saved step, and so the text,
         // differs.
         maskName = "mask_OnHook_3";
-        Button btn = m_OnHookController.listItems[0].btn_upgrade;
-        UseStep_RU(btn);
+        UseStep_RU(m_OnHookController.listItems[0].btn_upgrade);
     }
 
     /// <summary>
@@ -229,8 +224,7 @@ public class OnHookGuid : MonoBehaviour
     private void Step8()
     {
         maskName = "mask_OnHook_3";
-        Button btn = m_OnHookController.listItems[0].btn_upgrade;
-        UseStep_RU(btn);
+        UseStep_RU(m_OnHookController.listItems[0].btn_upgrade);
     }
 
     /// <summary>
@@ -239,8 +233,7 @@ public class OnHookGuid : MonoBehaviour
     private void Step9()
     {
         maskName = "mask_OnHook_3";
-        Button btn = m_OnHookController.listItems[0].btn_upgrade;
-        UseStep_RU(btn);
+        UseStep_RU(m_OnHookController.listItems[0].btn_upgrade);
     }
 
     /// <summary>
@@ -249,8 +242,7 @@ public class OnHookGuid : MonoBehaviour
     private void Step10()
     {
         maskName = "mask_OnHook_3";
-        Button btn = m_OnHookController.listItems[0].btn_upgrade;
-        UseStep_RU(btn);
+        UseStep_RU(m_OnHookController.listItems[0].btn_upgrade);
     }
 
     /// <summary>
@@ -267,8 +259,7 @@ public class OnHookGuid : MonoBehaviour
     private void Step12()
     {
         maskName = "mask_OnHook_4";
-        Button btn = m_OnHookController.listItems[1].btn_unlock;
-        UseStep_LU(btn);
+        UseStep_LU(m_OnHookController.listItems[1].btn_unlock);
     }
 
     /// <summary>
@@ -287,8 +278,7 @@ public class OnHookGuid : MonoBehaviour
         // The target button opens the timer boost panel, whose buy and close actions call
         // IncreaseStep while the guide is on.
         maskName = "mask_OnHook_5";
-        Button btn = m_OnHookController.btn_mulTime;
-        UseStep_LD(btn);
+        UseStep_LD(m_OnHookController.btn_mulTime);
     }
 
     /// <summary>
@@ -414,9 +404,7 @@ public class OnHookGuid : MonoBehaviour
     public int GetStepCount()
     {
         // Counts enum names, None included, so with None plus Step1 to Step15 this returns 16.
-        int load = 0;
-        load = Enum.GetNames(OnHookGuidStep.None.GetType()).Length;
-        return load;
+        return Enum.GetNames(OnHookGuidStep.None.GetType()).Length;
     }
 
     /// <summary>
@@ -427,7 +415,6 @@ public class OnHookGuid : MonoBehaviour
         LocalSelfJsonData tPlayerData = PlayerPrfsTools.PlayData;
         // True while the saved step is within the enum's range; with 16 names, steps 0 to 15 give
         // true and 16 gives false.
-        bool tag = (int)tPlayerData.m_OnHookGuidStep <= GameDataController._instance.m_OnHookController.m_OnHookGuid.GetStepCount() - 1 ? true : false;
-        return tag;
+        return (int)tPlayerData.m_OnHookGuidStep <= GameDataController._instance.m_OnHookController.m_OnHookGuid.GetStepCount() - 1 ? true : false;
     }
 }

@@ -43,10 +43,10 @@ public class OnHookManagerSelect : MonoBehaviour
         objTable.SetActive(true);
     }
 
-    private void ShowChoice(GameObject obj, Text tx, int free)
+    private void ShowChoice(GameObject objChoice, Text txChoice, int free)
     {
-        obj.SetActive(free > 0);
-        tx.text = "x" + free;
+        objChoice.SetActive(free > 0);
+        txChoice.text = "x" + free;
     }
 
     /// <summary>
@@ -94,18 +94,18 @@ public class OnHookManagerSelect : MonoBehaviour
         }
     }
 
-    private void ChangeState(LocalSelfJsonData playData, OnHookManager_Type type, int num)
+    private void ChangeState(LocalSelfJsonData playData, OnHookManager_Type type, int change)
     {
         switch (type)
         {
             case OnHookManager_Type.Millionaire:
-                playData.m_OnHookManagerState.Millionaire += num;
+                playData.m_OnHookManagerState.Millionaire += change;
                 break;
             case OnHookManager_Type.Multimillionaire:
-                playData.m_OnHookManagerState.Multimillionaire += num;
+                playData.m_OnHookManagerState.Multimillionaire += change;
                 break;
             case OnHookManager_Type.Billionaire:
-                playData.m_OnHookManagerState.Billionaire += num;
+                playData.m_OnHookManagerState.Billionaire += change;
                 break;
             default:
                 break;

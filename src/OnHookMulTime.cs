@@ -71,21 +71,21 @@ public class OnHookMulTime : MonoBehaviour
         string time = TimeTool.TranslateTimeFormat(MulTimeSurplus);
         // Percentage of the cap that is left; for example 7200 of 14400 gives 50, which shows the
         // low sprite.
-        float tMulTime=this.MulTimeSurplus/ (GameDataController.onHookMulTimeMaxHours * 3600)*100f;
+        float tPercent=this.MulTimeSurplus/ (GameDataController.onHookMulTimeMaxHours * 3600)*100f;
         Sprite tSp = null;
-        if (tMulTime == 0f)
+        if (tPercent == 0f)
         {
             tSp = m_OnHookController.spPowerEmpty;
         }
-        else if(tMulTime>0f&&tMulTime<=50f)
+        else if(tPercent>0f&&tPercent<=50f)
         {
             tSp = m_OnHookController.spPowerLow;
         }
-        else if(tMulTime>50f&&tMulTime<=90f)
+        else if(tPercent>50f&&tPercent<=90f)
         {
             tSp = m_OnHookController.spPowerMid;
         }
-        else if(tMulTime>90f&&tMulTime<=100f)
+        else if(tPercent>90f&&tPercent<=100f)
         {
             tSp = m_OnHookController.spPowerHigh;
         }
@@ -107,8 +107,7 @@ public class OnHookMulTime : MonoBehaviour
             m_OnHookController.m_OnHookGuid.IncreaseStep();
             this.gameObject.SetActive(false);
         }
-        string str = string.Format(LanguageController.GetText("tx_code_OnHookTwoHoursMulTime"));
-        MainHintController._instance.ShowMainOtherHint(str, true);
+        MainHintController._instance.ShowMainOtherHint(string.Format(LanguageController.GetText("tx_code_OnHookTwoHoursMulTime")), true);
         MainHintController._instance.ShowHintText();
     }
 
@@ -136,8 +135,7 @@ public class OnHookMulTime : MonoBehaviour
                 m_OnHookController.m_OnHookGuid.IncreaseStep();
                 this.gameObject.SetActive(false);
             }
-            string str = string.Format(LanguageController.GetText("tx_code_OnHookTwoHoursMulTime"));
-            MainHintController._instance.ShowMainOtherHint(str, true);
+            MainHintController._instance.ShowMainOtherHint(string.Format(LanguageController.GetText("tx_code_OnHookTwoHoursMulTime")), true);
             MainHintController._instance.ShowHintText();
             GameDataController._instance.m_GameStrartController.ShowDiamond();
         }

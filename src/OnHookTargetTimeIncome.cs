@@ -51,8 +51,7 @@ public class OnHookTargetTimeIncome : MonoBehaviour
 
     public void UpdateUI()
     {
-        string str = string.Format(LanguageController.GetText("tx_code_onHookColdSurplus"), TimeTool.TranslateTimeFormat(TimeSurplus));
-        txTargetTimeIncomeSurplus.text = str;
+        txTargetTimeIncomeSurplus.text = string.Format(LanguageController.GetText("tx_code_onHookColdSurplus"), TimeTool.TranslateTimeFormat(TimeSurplus));
     }
 
     /// <summary>
@@ -87,14 +86,13 @@ public class OnHookTargetTimeIncome : MonoBehaviour
                 btnSpeedUp.gameObject.SetActive(true);
             }
         }
-        string str = string.Format(LanguageController.GetText(strCode));
-        txTitle.text = str;
+        txTitle.text = string.Format(LanguageController.GetText(strCode));
     }
 
     public void GetDefaultMinutesIncome()
     {
         double money = CalIncome(targetTime);
-        double tDouble = 0d;
+        double tSum = 0d;
 
         double tIncome = Convert.ToDouble(m_OnHookController.curCheckPoint.saveData.income);
         double tAllIncome = Convert.ToDouble(m_OnHookController.curCheckPoint.saveData.AllIncome);
@@ -102,21 +100,20 @@ public class OnHookTargetTimeIncome : MonoBehaviour
         // cooldown starts.
         if (money == 0d)
         {
-            string str = string.Format(LanguageController.GetText("tx_code_onHookNeedManager"));
-            MainHintController._instance.ShowMainOtherHint(str, false);
+            MainHintController._instance.ShowMainOtherHint(string.Format(LanguageController.GetText("tx_code_onHookNeedManager")), false);
             MainHintController._instance.ShowHintText();
             this.gameObject.SetActive(false);
         }
         else {
             try {
-                tDouble = tIncome + money;
-                m_OnHookController.curCheckPoint.saveData.income = tDouble.ToString("F0");
+                tSum = tIncome + money;
+                m_OnHookController.curCheckPoint.saveData.income = tSum.ToString("F0");
             }
             catch { Debug.Log("获得默认目标分钟时间收益，求营收累计值（参与消耗）超出了c# double类型可计算的范围"); }
 
             try {
-                tDouble = tAllIncome + money;
-                m_OnHookController.curCheckPoint.saveData.AllIncome = tDouble.ToString("F0");
+                tSum = tAllIncome + money;
+                m_OnHookController.curCheckPoint.saveData.AllIncome = tSum.ToString("F0");
             }
             catch { Debug.Log("获得默认目标分钟时间收益，求营收累计值总值（不参与消耗）超出了c# double类型可计算的范围"); }
             LocalSelfJsonData PlayerData = PlayerPrfsTools.PlayData;
@@ -125,8 +122,7 @@ public class OnHookTargetTimeIncome : MonoBehaviour
             PlayerData.onHookADIncomeTimeSurplus = this.TimeSurplus;
             PlayerPrfsTools.Instance.WriteOnHookCheckPointData(PlayerData);
 
-            string str = string.Format(LanguageController.GetText("tx_ui_onHookGetIncome"), MoneyFormat.Default(money));
-            MainHintController._instance.ShowMainOtherHint(str, true);
+            MainHintController._instance.ShowMainOtherHint(string.Format(LanguageController.GetText("tx_ui_onHookGetIncome"), MoneyFormat.Default(money)), true);
             MainHintController._instance.ShowHintText();
             this.gameObject.SetActive(false);
         }
