@@ -24,8 +24,7 @@ public class BigNumCalculate{
         // the sign of the larger magnitude.
         SetOperand(a, b);
         if ((p1_minus && !p2_minus) || (!p1_minus && p2_minus)){            //其中一个有负号
-            StringBuilder temp = SubtractionForAdd(a, b);
-            return temp;
+            return SubtractionForAdd(a, b);
         } else{
             try{
                 // Digits are reversed so index 0 is the units digit, letting shorter operands be
@@ -61,12 +60,12 @@ public class BigNumCalculate{
                 SetOperand(a, b);
                 tag_error = true;
             }
-            StringBuilder tempSb = GetResult();
+            StringBuilder sum = GetResult();
             // Both negative: add magnitudes and prefix '-', except for zero so "-0" never appears.
-            if (p1_minus && p2_minus && tempSb.ToString() != "0"){
-                tempSb.Insert(0, '-');
+            if (p1_minus && p2_minus && sum.ToString() != "0"){
+                sum.Insert(0, '-');
             }
-            return tempSb;
+            return sum;
         }
     }
 
@@ -135,8 +134,7 @@ public class BigNumCalculate{
             SetOperand(a, b);
             tag_error = true;
         }
-        StringBuilder temp = GetResult(minus);
-        return temp;
+        return GetResult(minus);
     }
 
 
@@ -145,21 +143,19 @@ public class BigNumCalculate{
     /// </summary>
     public StringBuilder Subtraction(StringBuilder a, StringBuilder b){
         SetOperand(a, b);
-        string aaa = b.ToString();
-        StringBuilder tempsb = null;
+        string subtrahend = b.ToString();
+        StringBuilder negatedB = null;
         // a - (-b) becomes a + b with b's '-' removed.
         if (p2_minus){
-            tempsb = new StringBuilder(aaa.Remove(0, 1));
-            StringBuilder rest = Addition(a, tempsb); ;
-            return rest;
+            negatedB = new StringBuilder(subtrahend.Remove(0, 1));
+            return Addition(a, negatedB);
         } else if (p1_minus && !p2_minus){
-            if (aaa == "0"){
-                tempsb = new StringBuilder(aaa);
+            if (subtrahend == "0"){
+                negatedB = new StringBuilder(subtrahend);
             } else{
-                tempsb = new StringBuilder(aaa.Insert(0, "-"));
+                negatedB = new StringBuilder(subtrahend.Insert(0, "-"));
             }
-            StringBuilder rest = Addition(a, tempsb);
-            return rest;
+            return Addition(a, negatedB);
         } else{
             bool minus = false;
             try{
@@ -197,8 +193,7 @@ public class BigNumCalculate{
                 SetOperand(a, b);
                 tag_error = true;
             }
-            StringBuilder temp = GetResult(minus);
-            return temp;
+            return GetResult(minus);
         }
 
     }
@@ -273,8 +268,7 @@ public class BigNumCalculate{
                 Debug.Log("大数除数不能为0");
                 tag_error = true;
                 // A zero divisor returns a message string instead of digits, with tag_error set.
-                StringBuilder resultttt = new StringBuilder("除数不能为0");
-                return resultttt;
+                return new StringBuilder("除数不能为0");
             }
 
             // Dividend smaller than divisor gives quotient 0; there is no remainder or fraction.
@@ -285,20 +279,20 @@ public class BigNumCalculate{
                 // Long division: the first window takes divisor-length digits, and each later step
                 // brings down one digit onto remainder*10.
                 for (int i = 0; i <= divid_sb.Length - divisor_sb.Length; i++){
-                    StringBuilder constant = new StringBuilder();
+                    StringBuilder window = new StringBuilder();
                     if (i == 0){
-                        constant.Append(divid_sb.ToString().Substring(i, divisor_sb.Length));
+                        window.Append(divid_sb.ToString().Substring(i, divisor_sb.Length));
                     } else{
-                        constant.Append(divid_sb.ToString().Substring(i + divisor_sb.Length - 1, 1));
+                        window.Append(divid_sb.ToString().Substring(i + divisor_sb.Length - 1, 1));
                     }
-                    constant = Addition(clearSB(Multiplication(remainder, new StringBuilder("10"))), clearSB(constant));
+                    window = Addition(clearSB(Multiplication(remainder, new StringBuilder("10"))), clearSB(window));
                     // Picks the largest digit j with divisor*j not greater than the window, e.g.
                     // window 17, divisor 5 gives j=3, remainder 2.
                     for (int j = 9; j >= 0; j--){
-                        StringBuilder temp = Multiplication(divisor_sb, new StringBuilder(j.ToString()));
-                        if (IsAsc(clearSB(constant), clearSB(temp)) == false){
+                        StringBuilder product = Multiplication(divisor_sb, new StringBuilder(j.ToString()));
+                        if (IsAsc(clearSB(window), clearSB(product)) == false){
                             result.Append(j.ToString());
-                            remainder = clearSB(Subtraction(constant, clearSB(temp)));
+                            remainder = clearSB(Subtraction(window, clearSB(product)));
                             break;
                         }
                     }
@@ -310,13 +304,13 @@ public class BigNumCalculate{
             tag_error = true;
         }
         // Leading zeros from early quotient digits are removed here.
-        StringBuilder temps2 = clearSB(result);
-        if (temps2.ToString() != "0"){
+        StringBuilder quotient = clearSB(result);
+        if (quotient.ToString() != "0"){
             if (aminus != bminus){
-                temps2.Insert(0, '-');
+                quotient.Insert(0, '-');
             }
         }
-        return temps2;
+        return quotient;
     }
 
     /// <summary>
@@ -340,22 +334,22 @@ public class BigNumCalculate{
     /// </summary>
     public bool IsAsc(StringBuilder a, StringBuilder b){
         // The pID values set p1_minus and p2_minus as a side effect.
-        int[] int1 = PutListByString(a.ToString(), 1);
-        int[] int2 = PutListByString(b.ToString(), 2);
+        int[] digits1 = PutListByString(a.ToString(), 1);
+        int[] digits2 = PutListByString(b.ToString(), 2);
         bool result = false;
-        if (int2.Length > int1.Length){
+        if (digits2.Length > digits1.Length){
             result = true;
         }
-        if (int2.Length == int1.Length){
-            for (int i = 0; i < int1.Length; i++){
-                if (int1[i] > int2[i]){
+        if (digits2.Length == digits1.Length){
+            for (int i = 0; i < digits1.Length; i++){
+                if (digits1[i] > digits2[i]){
                     result = false;
-                    i = int1.Length;
+                    i = digits1.Length;
                     break;
                 }
-                if (int2[i] > int1[i]){
+                if (digits2[i] > digits1[i]){
                     result = true;
-                    i = int1.Length;
+                    i = digits1.Length;
                     break;
                 }
             }
@@ -368,31 +362,31 @@ public class BigNumCalculate{
     /// Like IsAsc, but equal magnitudes give true.
     /// </summary>
     public bool IsAscOrEqual(StringBuilder a, StringBuilder b){
-        int[] int1 = PutListByString(a.ToString(), 1);
-        int[] int2 = PutListByString(b.ToString(), 2);
+        int[] digits1 = PutListByString(a.ToString(), 1);
+        int[] digits2 = PutListByString(b.ToString(), 2);
         bool result = false;
-        if (int2.Length > int1.Length){
+        if (digits2.Length > digits1.Length){
             result = true;
         }
-        if (int2.Length == int1.Length){
+        if (digits2.Length == digits1.Length){
             int i = 0;
             bool tag_Equal = true;
-            for (i = 0; i < int1.Length; i++){
-                if (int1[i] > int2[i]){
+            for (i = 0; i < digits1.Length; i++){
+                if (digits1[i] > digits2[i]){
                     result = false;
-                    i = int1.Length;
+                    i = digits1.Length;
                     tag_Equal = false;
                     break;
                 }
-                if (int2[i] > int1[i]){
+                if (digits2[i] > digits1[i]){
                     result = true;
-                    i = int1.Length;
+                    i = digits1.Length;
                     break;
                 }
             }
-            // i only reaches int1.Length after all digits match, since the break paths leave i one
+            // i only reaches digits1.Length after all digits match, since the break paths leave i one
             // higher.
-            if (i == int1.Length && tag_Equal){
+            if (i == digits1.Length && tag_Equal){
                 result = true;
             }
         }
@@ -403,18 +397,18 @@ public class BigNumCalculate{
     /// 反向
     /// </summary>
     void Reverse(){
-        int[] rq = new int[operand1.Length];
+        int[] reversed1 = new int[operand1.Length];
         for (int i = 0; i < operand1.Length; i++){
-            rq[i] = operand1[operand1.Length - i - 1];
+            reversed1[i] = operand1[operand1.Length - i - 1];
         }
-        operand1 = rq;
+        operand1 = reversed1;
 
 
-        int[] rq2 = new int[operand2.Length];
+        int[] reversed2 = new int[operand2.Length];
         for (int j = 0; j < operand2.Length; j++){
-            rq2[j] = operand2[operand2.Length - j - 1];
+            reversed2[j] = operand2[operand2.Length - j - 1];
         }
-        operand2 = rq2;
+        operand2 = reversed2;
     }
 
     /// <summary>
@@ -471,13 +465,13 @@ public class BigNumCalculate{
         }
 
         int[] op_int = new int[length];
-        int temp = 0;
+        int startIndex = 0;
         if (pminus){
-            temp = 1;
+            startIndex = 1;
         }
         int k = 0;
         try{
-            for (int i = temp; i < str.Length; i++){
+            for (int i = startIndex; i < str.Length; i++){
                 op_int[k] = System.Convert.ToInt32(str[i].ToString());
                 k++;
             }

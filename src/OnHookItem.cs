@@ -229,28 +229,28 @@ public class OnHookItem : MonoBehaviour
         }
         else
         {
-            int tp = m_OnHookController.curUpgradeStepping;
+            int stepping = m_OnHookController.curUpgradeStepping;
             //升级费用计算，大数计算
             StringBuilder moneyNeedSB = null;
-            if (tp != -1)
+            if (stepping != -1)
             {
                 // (当前等级+1）/2*（当前等级）
                 double coefficient = Convert.ToDouble((saveData.curLv + 1) / 2 * saveData.curLv);
                 //<功能在生成配置表时已经使用>上面得到的每个段位的倍率，要转为实际倍率的话还需要乘以1000？而且向下取整,然后转换为大数相乘
-                long rt = Convert.ToInt64(Math.Floor(oriData.b * Math.Log(coefficient, oriData.a) * mulCoefficient));
+                long rate = Convert.ToInt64(Math.Floor(oriData.b * Math.Log(coefficient, oriData.a) * mulCoefficient));
                 string currLvString = (saveData.curLv + 1).ToString();
-                string upgradeLvString = (saveData.curLv + tp).ToString();
+                string upgradeLvString = (saveData.curLv + stepping).ToString();
                 StringBuilder currLvSB1 = bigCal.Multiplication(new StringBuilder(currLvString), new StringBuilder(eachUpgradeMoney));
                 StringBuilder upgradeLvSB2 = bigCal.Multiplication(new StringBuilder(upgradeLvString), new StringBuilder(eachUpgradeMoney));
                 StringBuilder add = bigCal.Addition(currLvSB1, upgradeLvSB2);
-                string strTp = tp.ToString();
-                StringBuilder mul = bigCal.Multiplication(add, new StringBuilder(strTp));
+                string strStepping = stepping.ToString();
+                StringBuilder mul = bigCal.Multiplication(add, new StringBuilder(strStepping));
                 moneyNeedSB = bigCal.Division(mul, new StringBuilder("2"));
             }
             else
             {
-                tp = 1;
-                string upgradeLvString = (saveData.curLv + tp).ToString();
+                stepping = 1;
+                string upgradeLvString = (saveData.curLv + stepping).ToString();
                 moneyNeedSB = bigCal.Multiplication(new StringBuilder(upgradeLvString), new StringBuilder(eachUpgradeMoney));
             }
             //条目里的档位有多少钱
@@ -321,28 +321,28 @@ public class OnHookItem : MonoBehaviour
         //2等级，步长2，增加等级２
         // n/2*[（前等级）*eachUpgradeMoney+（当前等级+n）*eachUpgradeMoney]
         #endregion
-        int tp = m_OnHookController.curUpgradeStepping;
+        int stepping = m_OnHookController.curUpgradeStepping;
         //升级费用计算，大数计算
         StringBuilder moneyNeedSB = null;
-        if (tp != -1)
+        if (stepping != -1)
         {
             // (当前等级+1）/2*（当前等级）
             double coefficient = Convert.ToDouble((saveData.curLv + 1) / 2 * saveData.curLv);
             //<功能在生成配置表时已经使用>上面得到的每个段位的倍率，要转为实际倍率的话还需要乘以1000？而且向下取整,然后转换为大数相乘
-            long rt = Convert.ToInt64(Math.Floor(oriData.b * Math.Log(coefficient, oriData.a) * mulCoefficient));
+            long rate = Convert.ToInt64(Math.Floor(oriData.b * Math.Log(coefficient, oriData.a) * mulCoefficient));
             string currLvString = (saveData.curLv + 1).ToString();
-            string upgradeLvString = (saveData.curLv + tp).ToString();
+            string upgradeLvString = (saveData.curLv + stepping).ToString();
             StringBuilder currLvSB1 = bigCal.Multiplication(new StringBuilder(currLvString), new StringBuilder(eachUpgradeMoney));
             StringBuilder upgradeLvSB2 = bigCal.Multiplication(new StringBuilder(upgradeLvString), new StringBuilder(eachUpgradeMoney));
             StringBuilder add = bigCal.Addition(currLvSB1, upgradeLvSB2);
-            string strTp = tp.ToString();
-            StringBuilder mul = bigCal.Multiplication(add, new StringBuilder(strTp));
+            string strStepping = stepping.ToString();
+            StringBuilder mul = bigCal.Multiplication(add, new StringBuilder(strStepping));
             moneyNeedSB = bigCal.Division(mul, new StringBuilder("2"));
         }
         else
         {
-            tp = 1;
-            string upgradeLvString = (saveData.curLv + tp).ToString();
+            stepping = 1;
+            string upgradeLvString = (saveData.curLv + stepping).ToString();
             moneyNeedSB = bigCal.Multiplication(new StringBuilder(upgradeLvString), new StringBuilder(eachUpgradeMoney));
         }
 
@@ -359,7 +359,7 @@ public class OnHookItem : MonoBehaviour
                 //得到的结果存储到档位金钱里面
                 ownCheckPoint.saveData.income = result;
                 //升级条目储存
-                saveData.curLv += tp;
+                saveData.curLv += stepping;
                 PlayerPrfsTools.Instance.WriteOnHookCheckPointData();
                 Debug.Log("当期前总等级" + saveData.curLv);
 
@@ -429,8 +429,8 @@ public class OnHookItem : MonoBehaviour
     /// </summary>
     private void SetCountDownMul()
     {
-        float temp = Convert.ToSingle(saveData.curLv / 10) * 0.2f;
-        saveData.countDownMul = 1 + temp;
+        float lvAddition = Convert.ToSingle(saveData.curLv / 10) * 0.2f;
+        saveData.countDownMul = 1 + lvAddition;
     }
 
     /// <summary>
@@ -484,8 +484,7 @@ public class OnHookItem : MonoBehaviour
     private string TranslateTimeFormat(float time)
     {
         TimeSpan ts = new TimeSpan(0, 0, Convert.ToInt32(time));
-        string txTime = ts.ToString();
-        return txTime;
+        return ts.ToString();
     }
 
     /// <summary>

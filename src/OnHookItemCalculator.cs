@@ -17,9 +17,9 @@ public class OnHookItemCalculator : MonoBehaviour
 
     BigNumCalculate bigCal = new BigNumCalculate();
 
-    private StringBuilder a = new StringBuilder();
-    private StringBuilder b = new StringBuilder();
-    private StringBuilder result = new StringBuilder();
+    private StringBuilder incomeSB = new StringBuilder();
+    private StringBuilder earnSB = new StringBuilder();
+    private StringBuilder newIncomeSB = new StringBuilder();
 
     /// <summary>
     /// 计时器
@@ -80,16 +80,15 @@ public class OnHookItemCalculator : MonoBehaviour
 
             item.surplusSec = item.GetCountDown();
             //更新档位金额
-            a.Remove(0, a.Length);
-            b.Remove(0, b.Length);
-            a.Append(item.ownCheckPoint.saveData.income);
-            StringBuilder cb = bigCal.Multiplication(new StringBuilder(item.saveData.income), new StringBuilder(item.saveData.curLv.ToString()));
-            b = cb;
-            result = bigCal.Addition(a, b);
+            incomeSB.Remove(0, incomeSB.Length);
+            earnSB.Remove(0, earnSB.Length);
+            incomeSB.Append(item.ownCheckPoint.saveData.income);
+            earnSB = bigCal.Multiplication(new StringBuilder(item.saveData.income), new StringBuilder(item.saveData.curLv.ToString()));
+            newIncomeSB = bigCal.Addition(incomeSB, earnSB);
             if (!bigCal.tag_error)
             {
-                item.ownCheckPoint.saveData.income = result.ToString();
-                item.ownCheckPoint.saveData.AllIncome = bigCal.Addition(new StringBuilder(item.ownCheckPoint.saveData.AllIncome), b).ToString();
+                item.ownCheckPoint.saveData.income = newIncomeSB.ToString();
+                item.ownCheckPoint.saveData.AllIncome = bigCal.Addition(new StringBuilder(item.ownCheckPoint.saveData.AllIncome), earnSB).ToString();
             }
         }
         bigCal.tag_error = false;
@@ -117,16 +116,15 @@ public class OnHookItemCalculator : MonoBehaviour
         {
             item.surplusSec = item.GetCountDown();
             //更新档位金额
-            a.Remove(0, a.Length);
-            b.Remove(0, b.Length);
-            a.Append(item.ownCheckPoint.saveData.income);
-            StringBuilder cb = bigCal.Multiplication(new StringBuilder(item.saveData.income), new StringBuilder(item.saveData.curLv.ToString()));
-            b = cb;
-            result = bigCal.Addition(a, b);
+            incomeSB.Remove(0, incomeSB.Length);
+            earnSB.Remove(0, earnSB.Length);
+            incomeSB.Append(item.ownCheckPoint.saveData.income);
+            earnSB = bigCal.Multiplication(new StringBuilder(item.saveData.income), new StringBuilder(item.saveData.curLv.ToString()));
+            newIncomeSB = bigCal.Addition(incomeSB, earnSB);
             if (!bigCal.tag_error)
             {
-                item.ownCheckPoint.saveData.income = result.ToString();
-                item.ownCheckPoint.saveData.AllIncome = bigCal.Addition(new StringBuilder(item.ownCheckPoint.saveData.AllIncome), b).ToString();
+                item.ownCheckPoint.saveData.income = newIncomeSB.ToString();
+                item.ownCheckPoint.saveData.AllIncome = bigCal.Addition(new StringBuilder(item.ownCheckPoint.saveData.AllIncome), earnSB).ToString();
             }
         }
         bigCal.tag_error = false;
