@@ -306,9 +306,9 @@ public class NetManager : MonoBehaviour
     List<string> msgList = new List<string>();
 
     //接收线程添加、主线程读取和移除，都要锁住msgList
-    void DistributionMessage(string str)
+    void DistributionMessage(string msg)
     {
-        lock (msgList) { msgList.Add(str); }
+        lock (msgList) { msgList.Add(msg); }
     }
 
     /// <summary>
@@ -377,8 +377,8 @@ public class NetManager : MonoBehaviour
         {
             return;
         }
-        string strPat = JsonTools.JsonDataToJson(funcName, funcValue);
-        sendData = GetDataPackage(strPat.Length, 2, strPat);
+        string sendStr = JsonTools.JsonDataToJson(funcName, funcValue);
+        sendData = GetDataPackage(sendStr.Length, 2, sendStr);
         try
         {
             if (socket != null && socket.Connected && isInit)
@@ -420,10 +420,10 @@ public class NetManager : MonoBehaviour
             Debug.Log("断线" + e);
         }
     }
-    int i = 0;
+    int sendCount = 0;
     /// <summary>
     /// Same as the JsonData overload, but the body is a string, and a failed send logs the attempt
-    /// count i.
+    /// count sendCount.
     /// </summary>
     public void SocketSend(string funcName, string funcValue)
     {
@@ -468,12 +468,12 @@ public class NetManager : MonoBehaviour
         }
         catch (System.Exception e)
         {
-            Debug.Log(e + i.ToString() + "fail to send ： " + sendStr);
+            Debug.Log(e + sendCount.ToString() + "fail to send ： " + sendStr);
             isInit = false;
             strLog += (e + "\n");
             Debug.Log("断线" + e);
         }
-        i++;
+        sendCount++;
     }
 
     /// <summary>
@@ -486,7 +486,7 @@ public class NetManager : MonoBehaviour
         int nowLen = 0;
         // True means the next read starts a new packet; false means it continues a partial one
         // held in totalData.
-        bool tag = true;
+        bool isNewPackage = true;
         SocketConnet();
         byte[] totalData = new byte[30 * 1024]; ;
         //上一个包之后剩下的字节：包头不完整，或不止一个包
@@ -509,11 +509,11 @@ public class NetManager : MonoBehaviour
             leftLen = 0;
             try
             {
-                if (tag)
+                if (isNewPackage)
                 {
-                    byte[] byts = new byte[4];
-                    Array.Copy(recvData, 0, byts, 0, 4);
-                    totalLen = bytesToInt(byts, 0);
+                    byte[] lenByte = new byte[4];
+                    Array.Copy(recvData, 0, lenByte, 0, 4);
+                    totalLen = bytesToInt(lenByte, 0);
                     // Headers outside 5 to 30 KB are skipped, since the length cannot fit the
                     // buffers.
                     if (!IsValidPackageLength(totalLen))
@@ -528,7 +528,7 @@ public class NetManager : MonoBehaviour
                     }
                     else if (totalLen > recvLen)
                     {
-                        tag = false;
+                        isNewPackage = false;
                         Array.Copy(recvData, 0, totalData, nowLen, recvLen);
                         nowLen += recvLen;
                         continue;
@@ -536,10 +536,10 @@ public class NetManager : MonoBehaviour
                     else
                     {
                         //一次收到不止一个包：按下面拆分
-                        tag = false;
+                        isNewPackage = false;
                     }
                 }
-                if (!tag)
+                if (!isNewPackage)
                 {
                     if (totalLen == nowLen + recvLen)
                     {
@@ -549,7 +549,7 @@ public class NetManager : MonoBehaviour
                         DistributionMessage(recvStr);
                         nowLen = 0;
                         totalData = new byte[30 * 1024];
-                        tag = true;
+                        isNewPackage = true;
                     }
                     else if (totalLen > nowLen + recvLen)
                     {
@@ -563,38 +563,38 @@ public class NetManager : MonoBehaviour
                         DistributionMessage(recvStr);
                         totalData = new byte[30 * 1024];
                         // Example: totalLen 100, nowLen 60, recvLen 70 gives 40 bytes to finish
-                        // this packet and dd = 30 for the next.
-                        int dd = recvLen - (totalLen - nowLen);
-                        byte[] tt = new byte[30 * 1024];
-                        Array.Copy(recvData, (totalLen - nowLen), tt, 0, dd);
+                        // this packet and restLen = 30 for the next.
+                        int restLen = recvLen - (totalLen - nowLen);
+                        byte[] restData = new byte[30 * 1024];
+                        Array.Copy(recvData, (totalLen - nowLen), restData, 0, restLen);
                         nowLen = 0;
-                        tag = true;
-                        byte[] byts = new byte[4];
-                        Array.Copy(tt, 0, byts, 0, 4);
-                        totalLen = bytesToInt(byts, 0);
+                        isNewPackage = true;
+                        byte[] lenByte = new byte[4];
+                        Array.Copy(restData, 0, lenByte, 0, 4);
+                        totalLen = bytesToInt(lenByte, 0);
                         print(totalLen);
-                        if (dd < 4 || totalLen < dd)
+                        if (restLen < 4 || totalLen < restLen)
                         {
                             //包头不完整或剩下不止一个包：下一轮从头拆
-                            Array.Copy(tt, leftData, dd);
-                            leftLen = dd;
+                            Array.Copy(restData, leftData, restLen);
+                            leftLen = restLen;
                             totalLen = 0;
                         }
                         else if (!IsValidPackageLength(totalLen))
                         {
                             totalLen = 0;
                         }
-                        else if (totalLen == dd)
+                        else if (totalLen == restLen)
                         {
-                            recvStr = GetJsonFromByte(tt);
+                            recvStr = GetJsonFromByte(restData);
                             DistributionMessage(recvStr);
                         }
-                        else if (totalLen > dd)
+                        else if (totalLen > restLen)
                         {
-                            tag = false;
+                            isNewPackage = false;
 
-                            Array.Copy(tt, 0, totalData, 0, dd);
-                            nowLen += dd;
+                            Array.Copy(restData, 0, totalData, 0, restLen);
+                            nowLen += restLen;
                         }
                     }
                 }
@@ -612,11 +612,10 @@ public class NetManager : MonoBehaviour
     /// </summary>
     public int bytesToInt(byte[] src, int offset)
     {
-        int value = (int)((src[offset] & 0xFF)
+        return (src[offset] & 0xFF)
                 | ((src[offset + 1] & 0xFF) << 8)
                 | ((src[offset + 2] & 0xFF) << 16)
-                | ((src[offset + 3] & 0xFF) << 24));
-        return value;
+                | ((src[offset + 3] & 0xFF) << 24);
     }
 
     private bool IsValidPackageLength(int len)
@@ -628,8 +627,7 @@ public class NetManager : MonoBehaviour
 
     public void SendBeatToServer()
     {
-        JsonData a = new JsonData();
-        SocketSend("report_user_data", a);
+        SocketSend("report_user_data", new JsonData());
     }
 
     /// <summary>
@@ -732,10 +730,7 @@ public class NetManager : MonoBehaviour
         byte[] jsonByte = new byte[jsonByteLen];
         Array.Copy(totalByte, 5, jsonByte, 0, jsonByteLen);
 
-        string json = Encoding.UTF8.GetString(jsonByte);
-
-
-        return json;
+        return Encoding.UTF8.GetString(jsonByte);
     }
 
     void OnDestroy()

@@ -162,9 +162,9 @@ public class Player : MonoBehaviour {
         // GameDataController.IndustryDatas. typeNo and t_No index into this list.
         for (int i = 0; i < GameDataController.IndustryDatas.Count; i++)
         {
-            IndustryBuyData t =new IndustryBuyData();
-            t.m_Data = GameDataController.IndustryDatas[i];
-            m_IndustryBuyData.Add(t);
+            IndustryBuyData t_BuyData =new IndustryBuyData();
+            t_BuyData.m_Data = GameDataController.IndustryDatas[i];
+            m_IndustryBuyData.Add(t_BuyData);
         }
     }
    
@@ -293,7 +293,7 @@ public class Player : MonoBehaviour {
 
         for (int i = 0; i < m_Items.Count; i++)
         {
-            totalPackMoney += (long)m_Items[i].count * m_Items[i].GetData().GetCurrentPrice();
+            totalPackMoney += m_Items[i].count * m_Items[i].GetData().GetCurrentPrice();
         }
     }
     //获取药品资金
@@ -307,7 +307,7 @@ public class Player : MonoBehaviour {
     public void BuyIndustry(int typeNo,long count,float price,IndustryState t_State)
     {
         //扣除相关费用，并记录购买数量
-        money -= (long)((long)count * price);
+        money -= (long)(count * price);
         m_IndustryBuyData[typeNo].RecoedBuyData(count, price);
 
         //如果是新股，重置投资时间
@@ -352,7 +352,7 @@ public class Player : MonoBehaviour {
         if (typeNo < m_IndustryBuyData.Count)
         {
             m_IndustryBuyData[typeNo].SaleIndustry(count);
-            money += (long)((long)count*salePrice);
+            money += (long)(count*salePrice);
 
             return true;
         }
@@ -416,18 +416,18 @@ public class Player : MonoBehaviour {
     //判断不同产业子玩法是否解锁
     public bool ifHasIndustry(int t_No)
     {
-        bool flag = false;
+        bool hasIndustry = false;
         for (int i = 0; i < m_IndustryBuyData.Count; i++)
         {
             // The row at t_No itself is ignored. The result is true only if some other industry
             // has shares held.
             if (m_IndustryBuyData[i].total_Count > 0 && t_No != i)
             {
-                flag = true;
+                hasIndustry = true;
                 break;
             }
         }
-        return flag;
+        return hasIndustry;
     }
     #endregion
     #region 健康
@@ -502,11 +502,11 @@ public class Player : MonoBehaviour {
         // lastTotalMoney is only set by UpdateLastTotalMoney, so that call must come before this
         // one each cycle. If it is still 0, the float division gives infinity, which counts as a
         // large gain.
-        float t = (float)currentTotalMoney / (float)lastTotalMoney;
+        float ratio = (float)currentTotalMoney / (float)lastTotalMoney;
         // The ratio compares current assets with the last snapshot. With the defaults, going from
         // 600000 to 1000000 gives about 1.67, which is above 1.5 and counts as overwork. Dropping
         // to 250000 gives about 0.42, which is below 0.5.
-        if (t > ill_Height)
+        if (ratio > ill_Height)
         {
             //劳累过度
 
@@ -520,7 +520,7 @@ public class Player : MonoBehaviour {
             }
         }
 
-        if (t < ill_low)
+        if (ratio < ill_low)
         {
             int p = Random.Range(0,100);
             if( p < ill_P)

@@ -7,16 +7,15 @@ public class PublicTools{
     public static bool CheckVersion(string localVersion){
         // Each version string must have at least three dot-separated integer parts, or the
         // conversion or indexing throws; parts after the third are ignored.
-        string[] strs_0 = localVersion.Split(new string[] { "." }, System.StringSplitOptions.None);
-        int bMajor = System.Convert.ToInt32(strs_0[0]);
-        int bMinor = System.Convert.ToInt32(strs_0[1]);
-        int bUpdate = System.Convert.ToInt32(strs_0[2]);
+        string[] localStrs = localVersion.Split(new string[] { "." }, System.StringSplitOptions.None);
+        int bMajor = System.Convert.ToInt32(localStrs[0]);
+        int bMinor = System.Convert.ToInt32(localStrs[1]);
+        int bUpdate = System.Convert.ToInt32(localStrs[2]);
 
-        string strs_1 = AnnouncementManager.Net_version;
-        string[] strs = strs_1.Split(new string[] { "." }, System.StringSplitOptions.None);
-        int major = System.Convert.ToInt32(strs[0]);
-        int minor = System.Convert.ToInt32(strs[1]);
-        int update = System.Convert.ToInt32(strs[2]);
+        string[] netStrs = AnnouncementManager.Net_version.Split(new string[] { "." }, System.StringSplitOptions.None);
+        int major = System.Convert.ToInt32(netStrs[0]);
+        int minor = System.Convert.ToInt32(netStrs[1]);
+        int update = System.Convert.ToInt32(netStrs[2]);
 
         // Returns true only when the network version is strictly newer, compared as major, then
         // minor, then patch.

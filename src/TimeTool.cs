@@ -10,8 +10,7 @@ public static class TimeTool
     {
         // Rounds to whole seconds; 3725.6 becomes "01:02:06". Past a day the output takes the form
         // "1.00:00:00".
-        TimeSpan tmp = new TimeSpan(0, 0, Convert.ToInt32(time));
-        string str = tmp.ToString();
-        return str;
+        TimeSpan timeSpan = new TimeSpan(0, 0, Convert.ToInt32(time));
+        return timeSpan.ToString();
     }
 }
