@@ -237,7 +237,6 @@ public class LeDouManager : MonoBehaviour
             Tracking.Instance.setEvent("event_4");
 
             isClicked = true;
-            isClicked = true;
 
             GameDataController._instance.tag_DoubelSciencePointAD = true;
             ShowRewardAd(sceneid_DoublePoint);

@@ -69,11 +69,11 @@ public class upltvManager : MonoBehaviour
         // The customer id must be set before initPolyAdSDK so the SDK starts with it; GetAndroidID
         // relies on Android Java classes.
         PolyBaseApi.setCustomerIdForAndroid(GetAndroidID());
-        string result = PolyBaseApi.initPolyAdSDK(1);
+        string initResult = PolyBaseApi.initPolyAdSDK(1);
         // Asks the SDK to deliver callbacks after the app regains focus, since the reward
         // callbacks drive the grants below.
         PolyBaseApi.runCallbackAfterAppFocus(true);
-        Debug.Log(result);
+        Debug.Log(initResult);
     }
     /// <summary>
     /// 加载广告
@@ -159,7 +159,6 @@ public class upltvManager : MonoBehaviour
         if (PolyBaseApi.isRewardReady())
         {
             isClicked = true;
-            isClicked = true;
             PolyBaseApi.showRewardAd(sceneid_ScienceTree);
             GameDataController._instance.tag_ScienceTreeAD = true;
         }
@@ -177,7 +176,6 @@ public class upltvManager : MonoBehaviour
         if (isClicked) return;
         if (PolyBaseApi.isRewardReady())
         {
-            isClicked = true;
             isClicked = true;
             PolyBaseApi.showRewardAd(sceneid_DoublePoint);
             GameDataController._instance.tag_DoubelSciencePointAD = true;
@@ -414,78 +412,78 @@ public class upltvManager : MonoBehaviour
         if (GameDataController._instance.tag_ScienceTreeAD)
         {
             LocalSelfJsonData mData = PlayerPrfsTools.PlayData;
-            int t_num = 0;
+            int t_point = 0;
             // Reward grows with the number of ads already watched: 300 for the first, then 350,
             // 375 and so on up to 500 from the eighth on.
             switch (mData.scienceTreeAdTime)
             {
                 case 0:
-                    t_num = 300;
+                    t_point = 300;
                     break;
                 case 1:
-                    t_num = 350;
+                    t_point = 350;
                     break;
                 case 2:
-                    t_num = 375;
+                    t_point = 375;
                     break;
                 case 3:
-                    t_num = 400;
+                    t_point = 400;
                     break;
                 case 4:
-                    t_num = 425;
+                    t_point = 425;
                     break;
                 case 5:
-                    t_num = 450;
+                    t_point = 450;
                     break;
                 case 6:
-                    t_num = 475;
+                    t_point = 475;
                     break;
                 case 7:
-                    t_num = 500;
+                    t_point = 500;
                     break;
                 default:
-                    t_num = 500;
+                    t_point = 500;
                     break;
             }
             // Counter is raised first so the second lookup gives the reward of the next ad, shown
             // as a preview; e.g. after the first ad 300 is granted and "+350" is shown.
             mData.scienceTreeAdTime++;
-             m_ADManager.txScienceHit.text = string.Empty + t_num;
-            m_ADManager.m_HintForScienceTreePoint.curPoint = t_num;
-            mData.sciencePoint += t_num;
+             m_ADManager.txScienceHit.text = string.Empty + t_point;
+            m_ADManager.m_HintForScienceTreePoint.curPoint = t_point;
+            mData.sciencePoint += t_point;
             m_ADManager.txOutsideHit.gameObject.SetActive(false);
             m_ADManager.objScienceHit.SetActive(true);
             switch (mData.scienceTreeAdTime)
             {
                 case 0:
-                    t_num = 300;
+                    t_point = 300;
                     break;
                 case 1:
-                    t_num = 350;
+                    t_point = 350;
                     break;
                 case 2:
-                    t_num = 375;
+                    t_point = 375;
                     break;
                 case 3:
-                    t_num = 400;
+                    t_point = 400;
                     break;
                 case 4:
-                    t_num = 425;
+                    t_point = 425;
                     break;
                 case 5:
-                    t_num = 450;
+                    t_point = 450;
                     break;
                 case 6:
-                    t_num = 475;
+                    t_point = 475;
                     break;
                 case 7:
-                    t_num = 500;
+                    t_point = 500;
                     break;
                 default:
-                    t_num = 500;
+                    t_point = 500;
                     break;
             }
-            m_ADManager.txWatchADGetSciencePoint.text ="+"+ t_num;
+            m_ADManager.txWatchADGetSciencePoint.text ="+"+ t_point;
             m_ADManager.objOutsideHit.SetActive(true);
             GameDataController._instance.tag_ScienceTreeAD = false;
             GameSoundController._instance.PlayAchievemtnShowSound();
@@ -533,7 +531,7 @@ public class upltvManager : MonoBehaviour
         if (GameDataController._instance.tag_movieAD)
         {
             long baseMoney = 0;
-            long percentMonet = 0;
+            long rewardMoney = 0;
             // Reward depends on the remaining cinema count: 20000 for 1 to 8, 15000 for 9, 10000
             // for 10, and 0 for any other value.
             switch (GameDataController.movieTime.ToString())
@@ -559,13 +557,13 @@ public class upltvManager : MonoBehaviour
             }
             // Base plus one percent of total money; e.g. 20000 base with 1,000,000 total gives
             // 30000.
-            percentMonet = baseMoney + System.Convert.ToInt64(allMoney * 0.01f);
-            m_Player.money += percentMonet;
+            rewardMoney = baseMoney + System.Convert.ToInt64(allMoney * 0.01f);
+            m_Player.money += rewardMoney;
             m_Player.RecordByTotalMoney();
             // Integer division by 1000 comes before the float math, so the shown value is in units
             // of ten thousand rounded down to whole thousands; 30000 shows as "3.0".
-            string result = string.Format(LanguageController.GetText("tx_code_addMoneyResult"), (percentMonet / 1000 * 1f / 10f).ToString("f1"), baseMoney);
-            GameHintController._instance.ShowOtherInformEventHint(result, true, true);
+            string hintText = string.Format(LanguageController.GetText("tx_code_addMoneyResult"), (rewardMoney / 1000 * 1f / 10f).ToString("f1"), baseMoney);
+            GameHintController._instance.ShowOtherInformEventHint(hintText, true, true);
             GameHintController._instance.ShowHintText();
             GameDataController._instance.tag_movieAD = false;
             // Each rewarded viewing uses one cinema count; the button is hidden once it reaches
@@ -587,8 +585,7 @@ public class upltvManager : MonoBehaviour
         AndroidJavaObject currentActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         AndroidJavaObject contentResolver = currentActivity.Call<AndroidJavaObject>("getContentResolver");
         AndroidJavaClass secure = new AndroidJavaClass("android.provider.Settings$Secure");
-        string android_id = secure.CallStatic<string>("getString", contentResolver, "android_id");
-        return android_id;
+        return secure.CallStatic<string>("getString", contentResolver, "android_id");
     }
     #endregion
 }
