@@ -87,8 +87,8 @@ public class AnnouncementManager : MonoBehaviour
         {
             // Skips the first three bytes, which is the size of a UTF-8 byte order mark. A reply
             // shorter than 3 bytes throws and is swallowed.
-            string hotCity = Encoding.UTF8.GetString(w.bytes, 3, w.bytes.Length - 3);
-            af = JsonMapper.ToObject<AnnouncementJsonClass>(hotCity);
+            string jsonText = Encoding.UTF8.GetString(w.bytes, 3, w.bytes.Length - 3);
+            af = JsonMapper.ToObject<AnnouncementJsonClass>(jsonText);
             if (af.notice.Count > 0)
             {
                 // Each notice overwrites the last, so only the final entry in the list stays on

@@ -61,18 +61,15 @@ public class FamilyInfluenceGuid : MonoBehaviour
 
 	private string GetStepTx()
 	{
-		string result = string.Empty;
 		// Text key is built from the enum's integer value, so reordering GuidStep changes which
 		// text each step shows.
 		string id = "tx_code_FamilyInfluenceGuidStep" + Convert.ToInt32(curStep);
-		result = LanguageController.GetText(id);
-		return result;
+		return LanguageController.GetText(id);
 	}
 
 	private void Step1()
 	{
-		Button pBtn = btn_familyInfluence;
-		UseStep_RD(pBtn);
+		UseStep_RD(btn_familyInfluence);
 	}
 
 	private void Step2()

@@ -17,7 +17,7 @@ public class GameLoadingController : MonoBehaviour {
     /// Keeps the screen awake for the whole session, not just while loading.
     /// </summary>
     void Start () {
-                Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+                Screen.sleepTimeout = SleepTimeout.NeverSleep;
         progress_count = 0;
 
         StartCoroutine(LoadingGame());

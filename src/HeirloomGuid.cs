@@ -62,23 +62,19 @@ public class HeirloomGuid : MonoBehaviour
 
 	private string GetStepTx()
 	{
-		string result = string.Empty;
 		// Key uses the enum's integer value, so GuidStep order must match the text table.
 		string id = "tx_code_heirloomGuidStep" + Convert.ToInt32(curStep);
-		result = LanguageController.GetText(id);
-		return result;
+		return LanguageController.GetText(id);
 	}
 
 	private void Step1()
 	{
-		Button pBtn = btn_heirloom;
-		UseStep_RD(pBtn);
+		UseStep_RD(btn_heirloom);
 	}
 
 	private void Step2()
 	{
-		Button pBtn = btn_heirloomStore;
-		UseStep_LU(pBtn);
+		UseStep_LU(btn_heirloomStore);
 	}
 
 	private void UseStep_LU(Button btn)

@@ -13,9 +13,9 @@ public class HospitalController : MonoBehaviour
     public Text notNeed_Text;
     private Player m_Player;
     private long cost;
-    private float C = 1.17f;
-    private int B = 15;
-    private int A = 1000;
+    private float costGrowth = 1.17f;
+    private int baseYear = 15;
+    private int baseCost = 1000;
 
 
     public void Init()
@@ -41,7 +41,7 @@ public class HospitalController : MonoBehaviour
             {
                 // Cost grows by 17% for each year past year 15, so with the 1000 base it is 1000
                 // at year 15 and about 1368 at year 17; years before 15 give less than 1000.
-                cost = (long)(A * Mathf.Pow(C, GameDataController.year - B));//计算所需治疗费用
+                cost = (long)(baseCost * Mathf.Pow(costGrowth, GameDataController.year - baseYear));//计算所需治疗费用
                 cost_UI.text = "需要花费：" + cost;//展示治疗费用
                 hospitalBG_Obj.SetActive(true);
                 notEnough_Obj.SetActive(false);

@@ -81,12 +81,12 @@ public class IndustryBuyData
         {
             // Closing pays out at the current price scaled by sale_K and wipes every holding
             // field.
-            long result = Convert.ToInt64(total_Count * m_Data.GetCurrentPrice() * m_Data.sale_K);
+            long income = Convert.ToInt64(total_Count * m_Data.GetCurrentPrice() * m_Data.sale_K);
             total_Count = 0;
             total_Money = 0;
             perPrice = 0;
             currentFreezeTime = -1;
-                return result;
+                return income;
         }
         return 0;
     }

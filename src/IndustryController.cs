@@ -46,8 +46,8 @@ public class IndustryController : MonoBehaviour
         // change between rebuilds.
         for (int i = 0; i < GameDataController.IndustryDatas.Count; i++)
         {
-            GameObject obj = RecognizeIndustryType(GameDataController.IndustryDatas[i].m_IndustryName);
-            GameObject m_Go = Instantiate(obj, this.transform);
+            GameObject m_Prefab = RecognizeIndustryType(GameDataController.IndustryDatas[i].m_IndustryName);
+            GameObject m_Go = Instantiate(m_Prefab, this.transform);
             m_Go.transform.SetParent(this.transform, true);
             Industry_Type m_Industry = m_Go.GetComponent<Industry_Type>();
             m_Industry.SetData(GameDataController.IndustryDatas[i]);

@@ -118,7 +118,6 @@ public class IndustryData
     public float GetIncomK()//根据行业收益系数返回收益倍数
     {
         // income is stored as a percentage, e.g. 5 gives 0.05.
-        float result = income / 100;
-        return result;
+        return income / 100;
     }
 }

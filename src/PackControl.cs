@@ -46,8 +46,8 @@ public class PackControl : MonoBehaviour
         for (int i = 0; i < m_Items.Count; i++)
         {
             // A null prefab from an empty item_P array would make Instantiate fail here.
-            GameObject obj = RecognizeItemP(m_Items[i].GetData().m_ItemName);
-            GameObject m_Go = Instantiate(obj, this.transform);
+            GameObject m_Prefab = RecognizeItemP(m_Items[i].GetData().m_ItemName);
+            GameObject m_Go = Instantiate(m_Prefab, this.transform);
             m_Go.transform.SetParent(this.transform, true);
             Item_Pack m_Item_Pack = m_Go.GetComponent<Item_Pack>();
             m_Item_Pack.SetData(m_Items[i].GetData());

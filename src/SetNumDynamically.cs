@@ -12,11 +12,11 @@ public class SetNumDynamically : MonoBehaviour
     /// target.
     /// </summary>
     public static IEnumerator SetNumByAdding(int targetNum, float timeNum, Text targetText, string preStr = "", float baseNum = 0f){
-        float temp = timeNum / Time.fixedDeltaTime;
+        float stepNum = timeNum / Time.fixedDeltaTime;
         if (targetNum >= baseNum){
             // Step size, e.g. base 0 to target 100 over 1s with fixedDeltaTime 0.02 gives 50 steps
             // of 2.
-            float addNum = 1f * (targetNum - baseNum) / temp;
+            float addNum = 1f * (targetNum - baseNum) / stepNum;
             targetText.text = preStr + System.Convert.ToInt32(baseNum);
             while (baseNum < targetNum){
                 baseNum += addNum;
@@ -31,7 +31,7 @@ public class SetNumDynamically : MonoBehaviour
             }
         } else{
             // Negative step when counting down.
-            float addNum = 1f * (targetNum - baseNum) / temp;
+            float addNum = 1f * (targetNum - baseNum) / stepNum;
             targetText.text = preStr + System.Convert.ToInt32(baseNum);
             while (targetNum < baseNum){
                 baseNum += addNum;
